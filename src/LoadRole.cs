@@ -1,0 +1,75 @@
+using UnityEngine;
+
+public class LoadRole : MonoBehaviour 
+{
+	string[][] Array;
+	void Start()
+	{
+		TextAsset ta = Resources.Load("TXT/Role",typeof(TextAsset)) as TextAsset; 
+		// Rows after the first keep the '\n' of "\r\n" at their start, because only '\r' splits
+		// them.
+		string[] rows = ta.text.Split(new char[] {'\r'});//支持windows字符串分割 		
+		Array = new string[rows.Length][]; 
+		for(int i = 0; i < rows.Length; i ++){
+			Array[i] = rows[i].Split(new char[] { ',' }); 
+		}
+	}
+	/// <summary>
+	/// 根据行和列获取字符串。（行，列，都是从0开始）
+	/// </summary>
+	/// <returns>The data by row and col.</returns>
+	/// <param name="nRow">N row.</param>
+	/// <param name="nCol">N col.</param>
+	public string GetDataByRowAndCol(int nRow, int nCol)
+	{
+		if (Array.Length <= 0 || nRow >= Array.Length)
+		{
+			return string.Empty;
+		}
+		// Only the header width bounds the column; shorter rows and negative indices are not
+		// checked.
+		if (nCol >= Array[0].Length)
+		{
+			return string.Empty;
+		}
+		return Array[nRow][nCol];
+	}
+	
+	public string GetDataByIdAndName(int nId, string strName)
+	{
+		if (Array.Length <= 0)
+		{
+			return string.Empty;
+		}
+		
+		int nRow = Array.Length;
+		int nCol = Array[0].Length;
+		
+		// 这里0行0列是说明。
+		for (int i = 1; i < nRow; i++)
+		{
+			// The header row is skipped, and the lookup includes the leading newline: id 7 matches
+			// "\n7".
+			string strFinName = string.Format("\n{0}", nId);
+			// 找到指定id 的行。
+			if (Array[i][0] == strFinName)
+			{
+				for (int j = 0; j < nCol; j++)
+				{
+					if (Array[0][j] == strName)
+					{
+						return Array[i][j];
+					}
+				}
+			}
+		}
+		return string.Empty;
+	}
+	public string GetName(int num){
+		return Array[num].ToString();
+	}
+
+	public int GetSize(){
+		return Array.Length;
+	}
+}
