@@ -1,5 +1,4 @@
 using UnityEngine;
-using Priveza;
 using System.Collections.Generic;
 using System.Runtime.InteropServices;
 using Random = UnityEngine.Random;

@@ -148,7 +148,7 @@ public class MainPanel : CarUIBase
     {
         if (go.name.Equals(settingBtn.name))
         {
-            var _panel = UIManager.Instance.GetUIManagerPanel<SetInfo>("UISetPanel");
+            var _panel = UIManager.Instance.GetUIManagerPanel<SettingPanel>("UISetPanel");
             _panel.Show();
         }
         else if (go.name.Equals(shopBtn.name))

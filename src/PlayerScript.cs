@@ -196,6 +196,39 @@ public class PlayerScript : MonoBehaviour
             //车辆动作AI信息初始化
             carAI = new GuanKaCarAI[20];
         }
+        //从表格读取信息，第0行是表头
+        {
+            for (int i = 0; i < carDate.Length; i++)
+            {
+                carDate[i] = ConfigDataT<CarsDate>.ReadRow(GetComponent<LoadCar>().GetDataByRowAndCol, i + 1);
+            }
+            for (int i = 0; i < roleDate.Length; i++)
+            {
+                roleDate[i] = ConfigDataT<RoleDate>.ReadRow(GetComponent<LoadRole>().GetDataByRowAndCol, i + 1);
+            }
+            for (int i = 0; i < carLvDate.Length; i++)
+            {
+                carLvDate[i] = ConfigDataT<CarLvDate>.ReadRow(GetComponent<LoadCarUpLv>().GetDataByRowAndCol, i + 1);
+            }
+            for (int i = 0; i < taskDate.Length; i++)
+            {
+                taskDate[i] = ConfigDataT<TaskDate>.ReadRow(GetComponent<LoadTaskInfo>().GetDataByRowAndCol, i + 1);
+            }
+            for (int i = 0; i < taozhuangInfo.Length; i++)
+            {
+                taozhuangInfo[i] = ConfigDataT<TaoZhuangInfo>.ReadRow(GetComponent<LoadTaoZhuang>().GetDataByRowAndCol, i + 1);
+            }
+            LoadRoleName loadRoleName = GetComponent<LoadRoleName>();
+            for (int i = 0; i < roleName.Length; i++)
+            {
+                roleName[i] = new string[] { loadRoleName.GetDataByRowAndCol(i + 1, 0), loadRoleName.GetDataByRowAndCol(i + 1, 1), loadRoleName.GetDataByRowAndCol(i + 1, 2) };
+            }
+            for (int i = 0; i < checkpointInfo.Length; i++)
+            {
+                checkpointInfo[i] = ConfigDataT<GuanKa>.dataMap[i + 1];
+                carAI[i] = ConfigDataT<GuanKaCarAI>.dataMap[i + 1];
+            }
+        }
         //开始读取信息
         {
             //保存车辆信息

@@ -1,0 +1,34 @@
+using System;
+using System.IO;
+using Example;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+// The scripts share static state: one test at a time.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+// Each test starts the game as the example does (boot scene, then Scene_Main) on a new save
+// folder, and drives it with the example's typed commands.
+public abstract class GameTest : IDisposable
+{
+    protected readonly string SaveDir = Path.Combine(Path.GetTempPath(), "game-test-" + Guid.NewGuid().ToString("N"));
+
+    protected GameTest()
+    {
+        Application.persistentDataPath = SaveDir;
+        Host.Boot();
+    }
+
+    public void Dispose()
+    {
+        Frames.Reset();
+        if (Directory.Exists(SaveDir)) Directory.Delete(SaveDir, true);
+    }
+
+    protected static PlayerScript Player => PlayerScript.GetInstance();
+    protected static void Run(params string[] lines) { foreach (string line in lines) Host.Run(line); }
+    protected static GameObject Find(string path) => GameObject.Find(path);
+    protected static string TextAt(string path) => GameObject.Find(path).GetComponent<Text>().text;
+    protected static T Panel<T>(string name) where T : CarUIBase => UIManager.Instance.GetUIManagerPanel<T>(name);
+}
