@@ -147,8 +147,10 @@ namespace Example
                 Guide(di, "UpLv", "点击升级"), Guide(di, "UpLv/Cost", "升级需要金币") };
             xinshou.mainGuides[10] = garage.xinshou_10[0];
             garage.xinshou_12 = new[] { Guide(cheku, "top/Qiehuan", "点击切换到角色"), Guide(cheku, "top", "车辆和角色在这里切换") };
-            garage.xinshou_13 = Guide(chuzhan, "Btn", "点击出战");
+            garage.xinshou_13 = Guide(cheku, "top", "准备发车");
             garage.xinshou_14 = new[] { Guide(cheku, "top/Back", "点击返回"), Guide(cheku, "top", "回到主界面") };
+            carInfo.xinshou11 = new[] { garage.xinshou_10[3], garage.xinshou_10[4] };
+            carInfo.xinshou12 = garage.xinshou_12;
 
             // 隐藏的测试界面：按S显示每个礼包的按钮
             GameObject test = Ui.Make(canvas, "Startpanel");
