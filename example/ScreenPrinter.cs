@@ -48,7 +48,7 @@ namespace Example
                 foreach (string clip in source.played.Skip(seen)) Console.WriteLine("sound: " + clip);
                 heard[source] = source.played.Count;
             }
-            Console.WriteLine("== scene " + Application.loadedLevelName + " | panels: " + Panels() + " | timeScale " + Time.timeScale);
+            Console.WriteLine("== scene " + Application.loadedLevelName + " | panels: " + Panels() + (Time.timeScale == 0 ? " | time stopped" : ""));
             List<string> now = Read();
             if (last == null) now.ForEach(l => Console.WriteLine("  " + l));
             else
