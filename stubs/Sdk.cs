@@ -4,8 +4,8 @@
 // TouShuQQEmail answers a placeholder contact line; QuitGame quits the application; a purchase
 // (Pay) answers unpaid by sending OnBillingFinish "0" to the object UICommunicator, as the SDK
 // does with UnitySendMessage. Only a test's own call (AnswerNextPurchasePaid) makes it answer
-// paid. At start, when OFFICIAL_ACCOUNT_SERVER names the official-account server, it sends that
-// server's LINKURL, CODEURL and CHECKURL to UICommunicator.
+// paid. At start it sends the official-account server's LINKURL, CODEURL and CHECKURL to
+// UICommunicator: the server OFFICIAL_ACCOUNT_SERVER names, else the stand-in's on this machine.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -46,7 +46,7 @@ namespace UnityEngine
         internal static void Started()
         {
             string server = Environment.GetEnvironmentVariable("OFFICIAL_ACCOUNT_SERVER");
-            if (string.IsNullOrEmpty(server)) return;
+            if (string.IsNullOrEmpty(server)) server = "http://127.0.0.1:8555";
             Send("LINKURL", server + "/gongzhonghao/link.php");
             Send("CODEURL", server + "/gongzhonghao/erweima.php");
             Send("CHECKURL", server + "/gongzhonghao/check.php");
