@@ -165,10 +165,12 @@ namespace Example
             foreach (GameObject root in new[] { camera, models, canvas, xinshouRoot }) root.SetActive(true);
         }
 
-        // A tutorial hint beside the object it points at, hidden until its step.
-        static GameObject Guide(GameObject parent, string path, string hint)
+        // A tutorial hint on the object it points at (or at path under it), hidden until its step.
+        internal static GameObject Guide(GameObject parent, string path, string hint) => Guide(parent.transform.Find(path).gameObject, hint);
+
+        internal static GameObject Guide(GameObject at, string hint)
         {
-            GameObject guide = Ui.Make(parent, path + "/XinShou_" + parent.transform.Find(path).childCount);
+            GameObject guide = Ui.Make(at, "XinShou_" + at.transform.childCount);
             Ui.Text(guide, "Hint", "引导: " + hint);
             return Ui.Hidden(guide);
         }

@@ -27,8 +27,8 @@ namespace Example
             info.state = Ui.Button(row, "State", info.OnButtomChangeState).GetComponent<Image>();
             creatTask.task = row;
             GameObject close = Ui.Button(bg, "Close", creatTask.CloseBg).gameObject;
-            xinshou.xinshou_15 = new[] { Guide(bg, "点击领取奖励"), Guide(bg, "完成的任务在最前面") };
-            xinshou.xinshou_16 = new[] { Guide(close, "点击关闭"), Guide(bg, "回到主界面") };
+            xinshou.xinshou_15 = new[] { SceneMain.Guide(bg, "点击领取奖励"), SceneMain.Guide(bg, "完成的任务在最前面") };
+            xinshou.xinshou_16 = new[] { SceneMain.Guide(close, "点击关闭"), SceneMain.Guide(bg, "回到主界面") };
             // 第一次打开时生成任务行
             Ui.Button(mainPanel, "you/Task", () =>
             {
@@ -47,22 +47,14 @@ namespace Example
             checkpoint.checkpointPrefab = Resources.Load<GameObject>("Prefabs/UI/Checkpoint");
             GameObject start = Ui.Button(guanka, "StartBtn", checkpoint.OnButtom).gameObject;
             Ui.Button(guanka, "CloseBtn", checkpoint.CloseCheckpoint);
-            checkpoint.xinshou3 = new[] { Guide(guanka, "这是第一关"), Guide(start, "点击开始") };
-            checkpoint.xinshou18 = new[] { Guide(guanka, "拖动选择第二关"), Guide(start, "开始第二关") };
-            xinshou.guanka = Guide(guanka, "第一次比赛");
+            checkpoint.xinshou3 = new[] { SceneMain.Guide(guanka, "这是第一关"), SceneMain.Guide(start, "点击开始") };
+            checkpoint.xinshou18 = new[] { SceneMain.Guide(guanka, "拖动选择第二关"), SceneMain.Guide(start, "开始第二关") };
+            xinshou.guanka = SceneMain.Guide(guanka, "第一次比赛");
             Ui.Button(mainPanel, "Career", checkpoint.UpdateInfo);
 
             StartButtom challenge = Ui.Make(mainPanel, "Challenge").AddComponent<StartButtom>();
             challenge.sceneName = "1004";
             Ui.Button(mainPanel, "Challenge", challenge.OnStartButtom);
-        }
-
-        // A tutorial hint on parent, hidden until its step.
-        static GameObject Guide(GameObject parent, string hint)
-        {
-            GameObject guide = Ui.Make(parent, "XinShou_" + parent.transform.childCount);
-            Ui.Text(guide, "Hint", "引导: " + hint);
-            return Ui.Hidden(guide);
         }
     }
 }

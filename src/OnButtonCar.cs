@@ -197,6 +197,8 @@ public class OnButtonCar : MonoBehaviour {
                 isYouBool = 2;
 				SetSounds.instance.SetMusic ("window");
                 zhuYouButton.SetActive(true);
+                zhuChallengeButton.SetActive(true);
+                zhuCareerButton.SetActive(true);
 
 
                 if (playerScript.saveCurPlayer != playerScript.curPlayer)
