@@ -85,6 +85,7 @@ public class MenuGarageTests : GameTest
         Assert.Equal(("红焰", 1002), (TextAt(Garage + "RoleInfo/Name"), Player.curPlayer));
         Run("click " + Garage + "top/Back", "wait 2");
         Assert.False(Active(Garage.TrimEnd('/')));
+        Assert.True(Active(Main + "Career") && Active(Main + "Challenge"));
         Assert.Equal((1001, 1002), (Player.curPlayer, Player.curCar));
         Host.Boot();
         Assert.Equal((1001, 1002), (Player.curPlayer, Player.curCar));
