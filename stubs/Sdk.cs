@@ -4,7 +4,7 @@
 // TouShuQQEmail answers a placeholder contact line; QuitGame quits the application; a purchase
 // (Pay) answers unpaid by sending OnBillingFinish "0" to the object UICommunicator, as the SDK
 // does with UnitySendMessage. Only a test's own call (AnswerNextPurchasePaid) makes it answer
-// paid. At start it sends the official-account server's LINKURL, CODEURL and CHECKURL to
+// paid. At start it sends placeholder phone information and the official-account server's LINKURL, CODEURL and CHECKURL to
 // UICommunicator: the server OFFICIAL_ACCOUNT_SERVER names, else the stand-in's on this machine.
 using System;
 using System.Collections.Generic;
@@ -47,6 +47,7 @@ namespace UnityEngine
         {
             string server = Environment.GetEnvironmentVariable("OFFICIAL_ACCOUNT_SERVER");
             if (string.IsNullOrEmpty(server)) server = "http://127.0.0.1:8555";
+            Send("PhoneBaseInformation", "860000000000000,460000000000000,00:00:00:00:00:00,1,stand-in,stand-in,android");
             Send("LINKURL", server + "/gongzhonghao/link.php");
             Send("CODEURL", server + "/gongzhonghao/erweima.php");
             Send("CHECKURL", server + "/gongzhonghao/check.php");
