@@ -32,7 +32,6 @@ namespace UnityEngine
             Time.unscaledDeltaTime = dt;
             Time.deltaTime = dt * Time.timeScale;
             Time.time += Time.deltaTime;
-            Time.unscaledTime += dt;
             Time.frameCount++;
             if (Time.frameCount == 1) OperatorSdk.Started();
             while (messages.Count > 0) messages.Dequeue()();
@@ -76,7 +75,7 @@ namespace UnityEngine
             objects.Clear(); coroutines.Clear(); invokes.Clear(); timers.Clear(); destroyQueue.Clear();
             messages.Clear(); keysDown.Clear();
             pendingLevel = null; fixedTime = 0;
-            Time.time = Time.unscaledTime = 0; Time.timeScale = 1; Time.frameCount = 0;
+            Time.time = 0; Time.timeScale = 1; Time.frameCount = 0;
             Application.loadedLevelName = ""; Application.hasQuit = false;
             OperatorSdk.Reset();
         }

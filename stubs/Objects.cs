@@ -154,7 +154,6 @@ namespace UnityEngine
         public T[] GetComponents<T>() => components.OfType<T>().ToArray();
         public void GetComponents<T>(List<T> results) { results.Clear(); results.AddRange(components.OfType<T>()); }
 
-        public T GetComponentInChildren<T>(bool includeInactive = false) => GetComponentsInChildren<T>(includeInactive).FirstOrDefault();
         public T[] GetComponentsInChildren<T>(bool includeInactive = false) =>
             transform.SelfAndDescendants().Where(t => includeInactive || t.gameObject.activeInHierarchy)
                 .SelectMany(t => t.gameObject.components.OfType<T>()).ToArray();
@@ -200,7 +199,6 @@ namespace UnityEngine
         public Component GetComponent(Type type) => gameObject.GetComponent(type);
         public T[] GetComponents<T>() => gameObject.GetComponents<T>();
         public void GetComponents<T>(List<T> results) => gameObject.GetComponents(results);
-        public T GetComponentInChildren<T>(bool includeInactive = false) => gameObject.GetComponentInChildren<T>(includeInactive);
         public T[] GetComponentsInChildren<T>(bool includeInactive = false) => gameObject.GetComponentsInChildren<T>(includeInactive);
         public T GetComponentInParent<T>() => gameObject.GetComponentInParent<T>();
         public void SendMessage(string methodName, object value = null) => gameObject.SendMessage(methodName, value);
@@ -247,12 +245,9 @@ namespace UnityEngine
         }
         public void StopCoroutine(IEnumerator routine) => Frames.coroutines.RemoveAll(c => c.owner == (object)this && c.routine == routine);
         public void StopCoroutine(Coroutine routine) => Frames.coroutines.Remove(routine);
-        public void StopAllCoroutines() => Frames.coroutines.RemoveAll(c => c.owner == (object)this);
 
         public void Invoke(string methodName, float time) => Frames.invokes.Add((this, methodName, Time.time + time));
         public void CancelInvoke(string methodName) => Frames.invokes.RemoveAll(i => i.owner == (object)this && i.method == methodName);
-        public void CancelInvoke() => Frames.invokes.RemoveAll(i => i.owner == (object)this);
-        public bool IsInvoking(string methodName) => Frames.invokes.Exists(i => i.owner == (object)this && i.method == methodName);
 
         public static void print(object message) => Debug.Log(message);
     }

@@ -12,13 +12,12 @@ namespace UnityEngine
         public static float deltaTime { get; internal set; }
         public static float unscaledDeltaTime { get; internal set; }
         public static float time { get; internal set; }
-        public static float unscaledTime { get; internal set; }
         public static int frameCount { get; internal set; }
         public static float fixedDeltaTime { get; set; } = 0.02f;
         public static float timeScale { get; set; } = 1f;
     }
 
-    public enum KeyCode { None, Escape, Return, Space, A, D, S, W, LeftArrow, RightArrow, UpArrow, DownArrow }
+    public enum KeyCode { None, Escape, S }
 
     public static class Input
     {
@@ -35,9 +34,7 @@ namespace UnityEngine
     public static class Debug
     {
         public static void Log(object message) => Console.Error.WriteLine("[log] " + message);
-        public static void LogWarning(object message) => Console.Error.WriteLine("[warning] " + message);
         public static void LogError(object message) => Console.Error.WriteLine("[error] " + message);
-        public static void LogException(Exception e) => Console.Error.WriteLine("[exception] " + e);
     }
 
     public static class Application
