@@ -198,26 +198,11 @@ public class PlayerScript : MonoBehaviour
         }
         //从表格读取信息，第0行是表头
         {
-            for (int i = 0; i < carDate.Length; i++)
-            {
-                carDate[i] = ConfigDataT<CarsDate>.ReadRow(GetComponent<LoadCar>().GetDataByRowAndCol, i + 1);
-            }
-            for (int i = 0; i < roleDate.Length; i++)
-            {
-                roleDate[i] = ConfigDataT<RoleDate>.ReadRow(GetComponent<LoadRole>().GetDataByRowAndCol, i + 1);
-            }
-            for (int i = 0; i < carLvDate.Length; i++)
-            {
-                carLvDate[i] = ConfigDataT<CarLvDate>.ReadRow(GetComponent<LoadCarUpLv>().GetDataByRowAndCol, i + 1);
-            }
-            for (int i = 0; i < taskDate.Length; i++)
-            {
-                taskDate[i] = ConfigDataT<TaskDate>.ReadRow(GetComponent<LoadTaskInfo>().GetDataByRowAndCol, i + 1);
-            }
-            for (int i = 0; i < taozhuangInfo.Length; i++)
-            {
-                taozhuangInfo[i] = ConfigDataT<TaoZhuangInfo>.ReadRow(GetComponent<LoadTaoZhuang>().GetDataByRowAndCol, i + 1);
-            }
+            ConfigDataT<CarsDate>.ReadRows(carDate, GetComponent<LoadCar>().GetDataByRowAndCol);
+            ConfigDataT<RoleDate>.ReadRows(roleDate, GetComponent<LoadRole>().GetDataByRowAndCol);
+            ConfigDataT<CarLvDate>.ReadRows(carLvDate, GetComponent<LoadCarUpLv>().GetDataByRowAndCol);
+            ConfigDataT<TaskDate>.ReadRows(taskDate, GetComponent<LoadTaskInfo>().GetDataByRowAndCol);
+            ConfigDataT<TaoZhuangInfo>.ReadRows(taozhuangInfo, GetComponent<LoadTaoZhuang>().GetDataByRowAndCol);
             LoadRoleName loadRoleName = GetComponent<LoadRoleName>();
             for (int i = 0; i < roleName.Length; i++)
             {

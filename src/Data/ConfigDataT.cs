@@ -27,20 +27,35 @@ public class ConfigDataT<T> where T : new()
         mDataMap = new Dictionary<int, T>();
         TextAsset ta = Resources.Load("Config/" + typeof(T).Name, typeof(TextAsset)) as TextAsset;
         string[] rows = ta.text.Replace("\r", "").Split(new char[] { '\n' }, StringSplitOptions.RemoveEmptyEntries);
+        string[][] cells = new string[rows.Length][];
+        for (int i = 0; i < rows.Length; i++)
+        {
+            cells[i] = rows[i].Split(',');
+        }
         for (int i = 1; i < rows.Length; i++)
         {
-            mDataMap.Add(int.Parse(rows[i].Split(',')[0]), ReadRow(delegate (int row, int col)
+            mDataMap.Add(int.Parse(cells[i][0]), ReadRow(delegate (int row, int col)
             {
-                string[] cells = rows[row].Split(',');
-                return col < cells.Length ? cells[col] : string.Empty;
+                return col < cells[row].Length ? cells[row][col] : string.Empty;
             }, i));
+        }
+    }
+
+    /// <summary>
+    /// 按顺序读表格的每一行到数组 (第0行是表头)
+    /// </summary>
+    public static void ReadRows(T[] array, Func<int, int, string> cell)
+    {
+        for (int i = 0; i < array.Length; i++)
+        {
+            array[i] = ReadRow(cell, i + 1);
         }
     }
 
     /// <summary>
     /// 按表头的字段名读一行：cell(行, 列)取格子，第0行是表头，表头为空的列结束；没有对应字段的列跳过
     /// </summary>
-    public static T ReadRow(Func<int, int, string> cell, int row)
+    private static T ReadRow(Func<int, int, string> cell, int row)
     {
         object data = new T();
         for (int col = 0; cell(0, col) != string.Empty; col++)
