@@ -75,6 +75,7 @@ namespace Example
                 case "key": Frames.PressKey((KeyCode)Enum.Parse(typeof(KeyCode), words[1], true)); break;
                 case "wait": Frames.Run(float.Parse(words[1])); return;
                 case "focus": Frames.SetFocus(words[1] == "on"); break;
+                case "sdk": OperatorSdk.Send(words[1], words.Length > 2 ? words[2] : ""); break;
                 case "official": UIManager.Instance.GetUIManagerPanel<XCOfficialPanel>("XCOfficialPanel").Show(); break;
                 default: throw new ArgumentException("unknown command " + words[0]);
             }

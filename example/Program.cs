@@ -12,7 +12,7 @@ namespace Example
         {
             string saveDir = Environment.GetEnvironmentVariable("SAVE_DIR");
             if (!string.IsNullOrEmpty(saveDir)) Application.persistentDataPath = saveDir;
-            Console.WriteLine("commands: click PATH | down PATH | up PATH | drag PATH DX | key KEYCODE | wait SECONDS | focus off|on | official");
+            Console.WriteLine("commands: click PATH | down PATH | up PATH | drag PATH DX | key KEYCODE | wait SECONDS | focus off|on | official | sdk METHOD [MESSAGE]");
             Host.Boot();
             var screen = new ScreenPrinter();
             screen.Print();

@@ -53,7 +53,8 @@ namespace UnityEngine
             Send("CHECKURL", server + "/gongzhonghao/check.php");
         }
 
-        static void Send(string method, string message)
+        // What the SDK sends the game (UnitySendMessage); the example's `sdk` command sends one too.
+        public static void Send(string method, string message)
         {
             Console.WriteLine("SDK -> UICommunicator." + method + "(" + message + ")");
             Frames.Post(() => GameObject.Find("UICommunicator")?.SendMessage(method, message));
