@@ -148,6 +148,7 @@ namespace Example
             xinshou.mainGuides[10] = garage.xinshou_10[0];
             garage.xinshou_12 = new[] { Guide(cheku, "top/Qiehuan", "点击切换到角色"), Guide(cheku, "top", "车辆和角色在这里切换") };
             garage.xinshou_13 = Guide(cheku, "top", "准备发车");
+            Ui.Button(garage.top, garage.xinshou_13.name, garage.OnFaCheButtom);
             garage.xinshou_14 = new[] { Guide(cheku, "top/Back", "点击返回"), Guide(cheku, "top", "回到主界面") };
             carInfo.xinshou11 = new[] { garage.xinshou_10[3], garage.xinshou_10[4] };
             carInfo.xinshou12 = garage.xinshou_12;

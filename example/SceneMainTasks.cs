@@ -48,7 +48,8 @@ namespace Example
             GameObject start = Ui.Button(guanka, "StartBtn", checkpoint.OnButtom).gameObject;
             Ui.Button(guanka, "CloseBtn", checkpoint.CloseCheckpoint);
             checkpoint.xinshou3 = new[] { SceneMain.Guide(guanka, "这是第一关"), SceneMain.Guide(start, "点击开始") };
-            checkpoint.xinshou18 = new[] { SceneMain.Guide(guanka, "拖动选择第二关"), SceneMain.Guide(start, "开始第二关") };
+            // 第18步的提示在主界面上（指向闯关），进入选关界面时隐藏
+            checkpoint.xinshou18 = new[] { xinshou.mainGuides[18], xinshou.mainGuides[18] };
             xinshou.guanka = SceneMain.Guide(guanka, "第一次比赛");
             Ui.Button(mainPanel, "Career", checkpoint.UpdateInfo);
 

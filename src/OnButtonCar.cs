@@ -571,6 +571,17 @@ public class OnButtonCar : MonoBehaviour {
         }
     }
 
+    //游戏第13步  点击发车
+    public void OnFaCheButtom()
+    {
+        if (playerScript.xinshou_key == 13)
+        {
+            playerScript.SetXinShouKey(14);
+            xinshou_13.SetActive(false);
+            xinshou_14[0].SetActive(true);
+            xinshou_14[1].SetActive(true);
+        }
+    }
 
     public void OnYouButton()
     {

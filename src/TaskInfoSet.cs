@@ -108,5 +108,11 @@ public class TaskInfoSet : MonoBehaviour {
         SetSounds.instance.OnButtom();
         if (playerScript.xinshou_key == (int)XinShouType.JiuQiXinShou)
             GameObject.Find("XinShouScripts").GetComponent <XinShouEvent>().OnXinshou16();
+        //第二次领取奖励后去比赛
+        if (playerScript.xinshou_key == (int)XinShouType.MainMenuToFuZhi)
+        {
+            playerScript.SetXinShouKey((int)XinShouType.TaskToPlay);
+            GameObject.Find("XinShouScripts").GetComponent <XinShouEvent>().OnXinshou16();
+        }
     }
 }

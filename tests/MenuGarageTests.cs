@@ -111,10 +111,5 @@ public class MenuGarageTests : GameTest
         Assert.Equal(13, Player.xinshou_key);
         Assert.True(garage.xinshou_13.activeInHierarchy);
         Assert.False(garage.xinshou_12[0].activeSelf);
-
-        Player.SetXinShouKey(14);
-        Run("click " + Garage + "top/Back", "wait 2");
-        Assert.Equal(15, Player.xinshou_key);
-        Assert.True(garage.xinshou.mainGuides[15].activeInHierarchy);
     }
 }

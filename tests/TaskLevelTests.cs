@@ -49,23 +49,50 @@ public class TaskLevelTests : GameTest
     }
 
     [Fact]
-    public void TaskPanelMovesTheTutorialFromClaimToTheMainMenuAndOnToTheRace()
+    public void TutorialWalksFromTheReadyHintThroughTwoClaimsToTheSecondLevel()
     {
-        Player.SetXinShouKey(15);
+        // 第一场比赛之后：第2关已开启，强化和通关任务已完成，引导在第13步
+        Player.GuanKaKey(true);
         Player.SetTaskSaveInfo(TaskType.QiangHua, 1);
+        Player.SetTaskSaveInfo(TaskType.TongGuan, 1);
+        Player.SetXinShouKey(13);
+        Application.LoadLevel("Scene_Main");
+        Run("wait 0.1");
+        OnButtonCar garage = Find("MainCanvas").GetComponent<OnButtonCar>();
+        Run("click MainCanvas/MainPanel/you/Racing", "wait 2", "click MainCanvas/CheKu/top/Qiehuan");
+        Assert.True(garage.xinshou_13.activeInHierarchy);
+        Run("click MainCanvas/CheKu/top/" + garage.xinshou_13.name);
+        Assert.Equal(14, Player.xinshou_key);
+        Assert.False(garage.xinshou_13.activeSelf);
+        Assert.True(garage.xinshou_14[0].activeInHierarchy && garage.xinshou_14[1].activeInHierarchy);
+        Run("click MainCanvas/CheKu/top/Back", "wait 2");
+        Assert.Equal(15, Player.xinshou_key);
+        Assert.True(Guides.mainGuides[15].activeInHierarchy);
+
         Run("click MainCanvas/MainPanel/you/Task", "click " + Grid + "/TaskItem/State");
-        Assert.True(Guides.xinshou_16[0].activeSelf);
+        Assert.Equal(15, Player.xinshou_key);
+        Assert.True(Guides.xinshou_16[0].activeInHierarchy);
         Run("click MainCanvas/TaskPanel/Close");
         Assert.Equal(16, Player.xinshou_key);
-        Assert.False(Guides.xinshou_16[0].activeSelf);
         Assert.True(Guides.mainGuides[16].activeSelf);
         Run("click MainCanvas/MainPanel/you/Task");
-        Assert.True(Guides.xinshou_15[0].activeSelf);
+        Assert.True(Guides.xinshou_15[0].activeInHierarchy);
+        Assert.False(Guides.xinshou_16[0].activeSelf);
         Assert.Equal(12, Find(Grid).transform.childCount);
-        Player.SetXinShouKey(17);
+        Run("click " + Grid + "/TaskItem/State");
+        Assert.Equal(17, Player.xinshou_key);
+        Assert.True(Guides.xinshou_16[0].activeInHierarchy);
+        Assert.False(Guides.xinshou_15[0].activeSelf);
         Run("click MainCanvas/TaskPanel/Close");
         Assert.Equal(18, Player.xinshou_key);
         Assert.True(Guides.mainGuides[18].activeSelf);
+
+        Assert.Contains("SDK> EndGuide()", Sdk("click MainCanvas/MainPanel/Career", CloseGift));
+        Assert.Equal((19, 2, false), (Player.xinshou_key, Player.chooseGuanka, Guides.mainGuides[18].activeSelf));
+        Run(Start, CloseGift, "wait 0.1");
+        Assert.Equal("1002", Application.loadedLevelName);
+        Player.DateLoad();
+        Assert.Equal(19, Player.date.gameData.xinshou_key);
     }
 
     [Fact]
@@ -127,41 +154,75 @@ public class TaskLevelTests : GameTest
         Assert.Equal("疾影礼包", TextAt("CarUIPanel/UIGiftPanel/Bg/Name"));
     }
 
-    static void ShowRanking()
-    {
-        GlobalInfo.Instance.PariMingList.Clear();
-        GlobalInfo.Instance.PariMingList.Add(new PaiMingForInfo { Name = "甲", Minute = "01", Second = "02", MillSec = "03" });
-        GlobalInfo.Instance.PariMingList.Add(new PaiMingForInfo { Name = "乙", Minute = "01", Second = "05", MillSec = "00" });
-        UIManager.Instance.GetUIManagerPanel<PaiMingPanel>("PaiMingPanel").Show();
-    }
+    static bool RankingShown => Find("CarUIPanel").transform.Find("PaiMingPanel").gameObject.activeSelf;
+
+    // The ranking's rows: name and time in hundredths.
+    static (string name, int time)[] Rows => Enumerable.Range(1, 6).Select(i => "CarUIPanel/PaiMingPanel/PaiMing_" + i + "/")
+        .Select(r => (TextAt(r + "Name"), int.Parse(TextAt(r + "Label_Minute")) * 6000 + int.Parse(TextAt(r + "Label_Second")) * 100 + int.Parse(TextAt(r + "Label_MillSec")))).ToArray();
 
     [Fact]
-    public void RankingInTheTutorialListsRowsHidesRetryAndBackFinishesToTheMenu()
+    public void RaceEndsInTheRankingOpensTheNextLevelCreditsItsTasksAndRunsAgainOnRetry()
     {
-        Run("click MainCanvas/MainPanel/Career", Start, CloseGift);
-        ShowRanking();
-        Assert.Equal(("甲", "02", "乙", "05"), (TextAt("CarUIPanel/PaiMingPanel/PaiMing_1/Name"), TextAt("CarUIPanel/PaiMingPanel/PaiMing_1/Label_Second"),
-            TextAt("CarUIPanel/PaiMingPanel/PaiMing_2/Name"), TextAt("CarUIPanel/PaiMingPanel/PaiMing_2/Label_Second")));
+        // 第1关：2圈，每圈1000，玩家速度120；开局氮气3秒x1.5
+        Run("wait 1.5", "click MainCanvas/MainPanel/Career", Start, CloseGift, "click GameCanvas/GamePanel/Item_Danqi", "wait 14.9");
+        Assert.False(RankingShown);
+        Run("wait 0.5");
+        Assert.True(RankingShown);
+        var rows = Rows;
+        Assert.Equal((Player.playerName, 1), (rows[0].name, Player.gameCarDate.Count(c => c.name == rows[0].name)));
+        Assert.InRange(rows[0].time, 1510, 1525);
+        Assert.Equal(rows.Select(r => r.time).OrderBy(t => t), rows.Select(r => r.time));
+        Assert.Equal(Player.gameCarDate.Select(c => c.name).OrderBy(n => n), rows.Select(r => r.name).OrderBy(n => n));
+        int opponent = (int)(2000 * 100 / Player.gameCarDate[1].speed);
+        Assert.InRange(rows.Single(r => r.name == Player.gameCarDate[1].name).time, opponent - 1, opponent);
         Assert.Null(Find("CarUIPanel/PaiMingPanel/GameObject/Button_ZaiLai"));
-        Assert.Contains("SDK> FinishLevel(1)", Sdk(Back));
+        Run("wait 5");
+        Assert.Equal(rows, Rows);
+
+        Assert.Contains("SDK> FinishLevel(1)", Sdk(Back, "wait 0.1"));
         Assert.Equal((10, "Scene_Main"), (Player.xinshou_key, Application.loadedLevelName));
+        Player.DateLoad();
+        Assert.True(Player.date.gameData.guanKaIsSuo[1]);
+        Assert.Equal((2, 2), (Player.date.gameData.saveTaskDate[2].state, Player.date.gameData.saveTaskDate[5].state));
+        Run("click MainCanvas/MainPanel/Career", CloseGift);
+        Assert.False(Find(Cards).transform.Find("2/Suo").gameObject.activeSelf);
+        Assert.Equal(2, Player.chooseGuanka);
+
+        // 第1关再来一次：第二条新手路径，只有暂停按钮；暂停时比赛不动
+        Run("drag " + Cards + " 300", Start, CloseGift, "click GameCanvas/GamePauseButton/Button", "wait 20");
+        Assert.Equal("1003", Application.loadedLevelName);
+        Assert.False(RankingShown);
+        Run("click CarUIPanel/UIPausePanel/Image/CloseShezhi", "wait 17");
+        Assert.True(RankingShown);
+        Assert.Contains("SDK> FailLevel(1)", Sdk("click CarUIPanel/PaiMingPanel/GameObject/Button_ZaiLai", "wait 0.1"));
+        Assert.False(RankingShown);
+        Run("wait 17");
+        Assert.True(RankingShown);
+        Assert.Equal((3, 3), (Player.saveTaskDate[2].num, Player.saveTaskDate[5].num));
     }
 
     [Fact]
     public void RankingOnALaterLevelOffersTheGiftBeforeRetryAndBack()
     {
+        OperatorSdk.SetSwitch("DropClickInGame_Function", 0);
+        OperatorSdk.SetSwitch("DropGaming_Function", 0);
+        Player.SetXinShouKey(10);
+        Run("wait 1.5", "click MainCanvas/MainPanel/Career");
         Player.chooseGuanka = 2;
-        Application.LoadLevel("1002");
-        Frames.Step();
+        Find(Cards).GetComponent<SetCheckpoint>().GoGame();
+        Player.gameCarDate[1].speed = 200;
+        Run("wait 26");
+        // 第二名：通关，不算第一名
+        Assert.Equal((Player.gameCarDate[1].name, Player.playerName), (Rows[0].name, Rows[1].name));
+        Assert.Equal((1, 0, true), (Player.saveTaskDate[2].num, Player.saveTaskDate[5].num, Player.guanKaIsSuo[2]));
         var marker = new GameObject("Marker");
-        ShowRanking();
         Assert.Contains("SDK> FailLevel(2)", Sdk("click CarUIPanel/PaiMingPanel/GameObject/Button_ZaiLai"));
         Assert.Equal("图标漫画资源", TextAt("CarUIPanel/UIGiftPanel/Bg/Name"));
         Run(CloseGift);
         Assert.Equal("1002", Application.loadedLevelName);
         Assert.False(marker);
 
-        ShowRanking();
+        Run("wait 26");
         Run(Back);
         Assert.Equal("1002", Application.loadedLevelName);
         Run(CloseGift);
