@@ -34,6 +34,8 @@ namespace Example
             // 车库模型
             RoleInit roleInit = models.AddComponent<RoleInit>();
             GameObject roleModel = Ui.Make(models, "roleModel");
+            // The role rests at 334 degrees, the angle the garage's spins stop at (332-335).
+            roleModel.transform.localEulerAngles = new Vector3(0, 334, 0);
             GameObject carModel = Ui.Make(models, "carModel");
             roleInit.roleModels = new GameObject[6];
             roleInit.carModels = new GameObject[6];

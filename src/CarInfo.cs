@@ -134,9 +134,9 @@ public class CarInfo : MonoBehaviour
 	}
 	
 	public void OnUpLvButtom(){
-			// Any failure here, including a car already at level 5, opens gift panel 9 instead of
-			// upgrading.
-			if (!playerScript.UseMoney (1, useGold) || carShowLv >= 5) {
+			// A car already at level 5, or too little gold, opens gift panel 9 instead of upgrading;
+			// the level is checked first, so a maxed car costs nothing.
+			if (carShowLv >= 5 || !playerScript.UseMoney (1, useGold)) {
 				UIManager.Instance.GiftClick(9);
 				return;
 			}

@@ -19,8 +19,13 @@ public class GameInterface : MonoBehaviour
             mInstance = this;
             SingletonNoMono<SystemManager>.Instance.Initialize();
         }
-        // Runs for every instance, including duplicates, so a second copy also survives scene
-        // loads and keeps forwarding Update calls.
+        // A later copy is removed, so only the first survives scene loads and forwards Update
+        // calls.
+        else
+        {
+            Destroy(gameObject);
+            return;
+        }
         DontDestroyOnLoad(gameObject);
     }
     public void DoCoroutine(MonoCoroutine coroutine, ParamTable table)

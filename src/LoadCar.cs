@@ -26,9 +26,9 @@ public class LoadCar : MonoBehaviour
 		{
 			return string.Empty;
 		}
-		// Only the header row's width is checked, so shorter rows or negative indices can still
+		// The column is checked against the header row and this row; a negative index can still
 		// throw.
-		if (nCol >= Array[0].Length)
+		if (nCol >= Array[0].Length || nCol >= Array[nRow].Length)
 		{
 			return string.Empty;
 		}
@@ -56,7 +56,7 @@ public class LoadCar : MonoBehaviour
 			{
 				for (int j = 0; j < nCol; j++)
 				{
-					if (Array[0][j] == strName)
+					if (Array[0][j] == strName && j < Array[i].Length)
 					{
 						return Array[i][j];
 					}
@@ -68,7 +68,7 @@ public class LoadCar : MonoBehaviour
 	}
 
 	public string GetName(int num){
-		return Array[num].ToString();
+		return string.Join(",", Array[num]);
 	}
 
 	public int GetSize(){

@@ -27,12 +27,12 @@ public class LoadCarGaiLv : MonoBehaviour {
     /// <param name="nCol">指定列</param>
     public string GetDataByRowAndCol(int nRow, int nCol)
     {
-        // Columns are checked against the header row only; a shorter data row can still throw.
+        // Columns are checked against the header row and this row; a shorter row gives empty.
         if (Array.Length <= 0 || nRow >= Array.Length)
         {
             return string.Empty;
         }
-        if (nCol >= Array[0].Length)
+        if (nCol >= Array[0].Length || nCol >= Array[nRow].Length)
         {
             return string.Empty;
         }
@@ -63,7 +63,7 @@ public class LoadCarGaiLv : MonoBehaviour {
                 for (int j = 0; j < nLengthCol; j++)
                 {
                     //在第一行查找strName位置
-                    if (Array[0][j] == strName)
+                    if (Array[0][j] == strName && j < Array[i].Length)
                     {
                         return Array[i][j];
                     }
@@ -75,8 +75,8 @@ public class LoadCarGaiLv : MonoBehaviour {
 
     public string GetName(int num)
     {
-        // Returns the array's type name, not the row's text.
-        return Array[num].ToString();
+        // Returns the row's text, its cells joined by commas.
+        return string.Join(",", Array[num]);
     }
     /// <summary>
     /// 取得数据表行数

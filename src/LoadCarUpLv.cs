@@ -26,9 +26,8 @@ public class LoadCarUpLv : MonoBehaviour
 		{
 			return string.Empty;
 		}
-		// Column bounds come from the header row alone; a shorter row or a negative index can
-		// still throw.
-		if (nCol >= Array[0].Length)
+		// Column bounds come from the header row and this row; a negative index can still throw.
+		if (nCol >= Array[0].Length || nCol >= Array[nRow].Length)
 		{
 			return string.Empty;
 		}
@@ -55,7 +54,7 @@ public class LoadCarUpLv : MonoBehaviour
 			{
 				for (int j = 0; j < nCol; j++)
 				{
-					if (Array[0][j] == strName)
+					if (Array[0][j] == strName && j < Array[i].Length)
 					{
 						return Array[i][j];
 					}
@@ -66,7 +65,7 @@ public class LoadCarUpLv : MonoBehaviour
 		return string.Empty;
 	}
 	public string GetName(int num){
-		return Array[num].ToString();
+		return string.Join(",", Array[num]);
 	}
 
 	public int GetSize(){

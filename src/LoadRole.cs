@@ -26,9 +26,8 @@ public class LoadRole : MonoBehaviour
 		{
 			return string.Empty;
 		}
-		// Only the header width bounds the column; shorter rows and negative indices are not
-		// checked.
-		if (nCol >= Array[0].Length)
+		// The header and this row bound the column; negative indices are not checked.
+		if (nCol >= Array[0].Length || nCol >= Array[nRow].Length)
 		{
 			return string.Empty;
 		}
@@ -56,7 +55,7 @@ public class LoadRole : MonoBehaviour
 			{
 				for (int j = 0; j < nCol; j++)
 				{
-					if (Array[0][j] == strName)
+					if (Array[0][j] == strName && j < Array[i].Length)
 					{
 						return Array[i][j];
 					}
@@ -66,7 +65,7 @@ public class LoadRole : MonoBehaviour
 		return string.Empty;
 	}
 	public string GetName(int num){
-		return Array[num].ToString();
+		return string.Join(",", Array[num]);
 	}
 
 	public int GetSize(){

@@ -21,12 +21,12 @@ public class LoadRoleName : MonoBehaviour
 
     public string GetDataByRowAndCol(int nRow, int nCol)
     {
-        // The column bound is taken from the header row, so a shorter data row can still throw.
+        // The column bound is taken from the header row and this row, so a shorter row gives empty.
         if(Array.Length <= 0 || nRow >= Array.Length)
         {
             return string.Empty;
         }
-        if (nCol >= Array[0].Length)
+        if (nCol >= Array[0].Length || nCol >= Array[nRow].Length)
         {
             return string.Empty;
         }
@@ -51,7 +51,7 @@ public class LoadRoleName : MonoBehaviour
             {
                 for (int nCol = 0; nCol < nColCount; ++nCol)
                 {
-                    if(Array[0][nCol] == strName)
+                    if(Array[0][nCol] == strName && nCol < Array[nRow].Length)
                     {
                         return Array[nRow][nCol];
                     }
@@ -63,8 +63,8 @@ public class LoadRoleName : MonoBehaviour
    
     public string GetName(int num)
     {
-        // This returns the string form of the row array, not any cell text.
-        return Array[num].ToString();
+        // Returns the row's text, its cells joined by commas.
+        return string.Join(",", Array[num]);
     }
 
     public int GetSize()

@@ -32,8 +32,8 @@ public class LoadTaoZhuang : MonoBehaviour {
         {
             return string.Empty;
         }
-        // Columns are checked against the header row only; a shorter data row can still throw.
-        if (nCol >= Array[0].Length)
+        // Columns are checked against the header row and this row; a shorter row gives empty.
+        if (nCol >= Array[0].Length || nCol >= Array[nRow].Length)
         {
             return string.Empty;
         }
@@ -64,7 +64,7 @@ public class LoadTaoZhuang : MonoBehaviour {
                 for (int j = 0; j < nLengthCol; j++)
                 {
                     //在第一行查找strName位置
-                    if (Array[0][j] == strName)
+                    if (Array[0][j] == strName && j < Array[i].Length)
                     {
                         return Array[i][j];
                     }
@@ -76,8 +76,8 @@ public class LoadTaoZhuang : MonoBehaviour {
 
     public string GetName(int num)
     {
-        // Returns the array's type name, not the row's text.
-        return Array[num].ToString();
+        // Returns the row's text, its cells joined by commas.
+        return string.Join(",", Array[num]);
     }
     /// <summary>
     /// 取得数据表行数

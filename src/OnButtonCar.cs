@@ -193,6 +193,9 @@ public class OnButtonCar : MonoBehaviour {
                 modelBool = 0;
 				cameraIsMove = 0;
                 topBool = 0;
+                // models and camera move at half top's speed and are still short of their start: set them there.
+                models.transform.localPosition = modelsVector1;
+				camera.transform.localPosition = cameraGet;
                 isShangBool = 2;
                 isYouBool = 2;
 				SetSounds.instance.SetMusic ("window");
@@ -544,7 +547,8 @@ public class OnButtonCar : MonoBehaviour {
 		carGet = carStartMove;
 		isMoveCar = 2;
 		anger = -10;
-		isMoveRole = 2;
+		// In car mode the role already rests at 332-335, so it does not spin again.
+		isMoveRole = roleModel.transform.localEulerAngles.y >= 332 && roleModel.transform.localEulerAngles.y <= 335 ? 0 : 2;
 
         //新手引导
         if(playerScript.xinshou_key==11)

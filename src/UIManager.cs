@@ -187,7 +187,7 @@ public class UIManager : SystemBase
 
 	public bool ListGet(List<int> _list, int _index)
 	{
-		if (_index > _list.Count)
+		if (_index >= _list.Count)
 		{
 			return false;
 		}

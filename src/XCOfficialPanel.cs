@@ -197,7 +197,7 @@ public class XCOfficialPanel : CarUIBase
     {
         UserData postData = new UserData();
         Debug.LogError("CodeURL=" + CODE_URL);
-        Debug.LogError("UserData imsi=" + postData.imsi + "   imei=" + postData.imei + "  channelId=" + postData.channelld +
+        Debug.LogError("UserData channelId=" + postData.channelld +
             " verson=" + postData.versionCode + "  model=" + postData.model + "  system=" + postData.system);
 
         RequestId = HttpRequestManager.Instance.CreatePostRequest(CODE_URL, postData.ToJson(), null, OnRequestCallbackForGetCode, true);
@@ -220,6 +220,8 @@ public class XCOfficialPanel : CarUIBase
         else
         {
             Debug.Log("错误");
+            mBtnRefresh.SetColor(new Color(1f, 1f, 1f));
+            mBtnRefresh.Show();
         }
         HttpRequestManager.Instance.RemoveRequest(RequestId);
         RequestId = 0;
@@ -236,7 +238,7 @@ public class XCOfficialPanel : CarUIBase
         {
             mtype = 1;
             UserData postData = new UserData();
-            Debug.LogError("UserData imsi=" + postData.imsi + "   imei=" + postData.imei + "  channelId=" + postData.channelld +
+            Debug.LogError("UserData channelId=" + postData.channelld +
                 " verson=" + postData.versionCode + "  model=" + postData.model + "  system=" + postData.system);
 
             RequestId = HttpRequestManager.Instance.CreatePostRequest(TEST_URL, postData.ToJson(), null, OnRequestCallback, true);
@@ -349,7 +351,7 @@ public class XCOfficialPanel : CarUIBase
                 postData.isGain = 0;
             }
 
-            Debug.LogError("UserData imsi=" + postData.imsi + "   imei=" + postData.imei + "  channelId=" + postData.channelld +
+            Debug.LogError("UserData channelId=" + postData.channelld +
                                " verson=" + postData.versionCode + "  model=" + postData.model + "  system=" + postData.system);
             RequestId = HttpRequestManager.Instance.CreatePostRequest(CHECK_URL, postData.ToJson(), null, OnRequestCallbackForCheck, true);
         }

@@ -55,7 +55,11 @@ public class MenuGarageTests : GameTest
         Run("click " + Garage + "di/MaxLv", "click " + Garage + "Prompt/QueDing");
         Assert.Equal(("5", "100"), (TextAt(Car + "Lv"), TextAt(Garage + "top/Money/Zuan")));
         Assert.False(Active(Garage + "di/UpLv"));
-        Run("click " + Garage + "di/MaxLv");
+        // An upgrade of a maxed car offers the gift and costs no gold.
+        Player.AddMoney(1, 5000);
+        Object.FindObjectOfType<CarInfo>().OnUpLvButtom();
+        Assert.Equal(("金币礼包", 5100), (OfferName(), Player.gold));
+        Run("click CarUIPanel/UIGiftPanel/Bg/CloseBtn", "click " + Garage + "di/MaxLv");
         Assert.Equal("已经满级了！", TextAt("CarUIPanel/UITipPanel/Bg/TipTxt"));
     }
 

@@ -36,7 +36,13 @@ public class OfficialTests : GameTest
     {
         Find("UICommunicator").SendMessage("PhoneBaseInformation", "imei1,imsi1,mac1,7,ch9,model1,android");
         Server.ImgUrl = Server.Url + "/gone.png";
+        // The log names the channel but not the device's identifiers.
+        TextWriter error = Console.Error;
+        var log = new StringWriter();
+        Console.SetError(log);
         Run("official", "wait 0.1");
+        Console.SetError(error);
+        Assert.True(log.ToString().Contains("channelId=ch9") && !log.ToString().Contains("imei1") && !log.ToString().Contains("imsi1"));
         Assert.Contains(Server.Received, r => r.StartsWith("/gongzhonghao/erweima.php {\"imei\":\"imei1\",\"imsi\":\"imsi1\"") && r.Contains("\"channelld\":\"ch9\""));
         Assert.Null(Code);
         Server.ImgUrl = Server.Url + "/code.png";

@@ -119,6 +119,9 @@ public class ProfileTests : GameTest
         LoadRoleName names = player.GetComponent<LoadRoleName>();
         Assert.Equal((216, "xing", ""), (names.GetSize(), names.GetDataByRowAndCol(0, 0), names.GetDataByRowAndCol(1, 3)));
         Assert.Equal(names.GetDataByRowAndCol(215, 2), Player.roleName[214][2]);
+        // GetName answers the row's text.
+        Assert.Equal(("xing,zhong,ming", "id,name,des,num,zuanAward,goldAward,type", "\n1002,200"),
+            (names.GetName(0), player.GetComponent<LoadTaskInfo>().GetName(0), player.GetComponent<LoadTaoZhuang>().GetName(2)));
     }
 
     [Fact]

@@ -11,6 +11,12 @@ public class StartTests : GameTest
         Transform ui = Find("CarUIPanel").transform;
         Assert.Equal(11, ui.childCount);
         foreach (Transform panel in ui) Assert.False(panel.gameObject.activeSelf);
+        // The boot scene's GameInterface again (the scene loaded twice): only the first stays.
+        GameInterface first = GameInterface.Instance;
+        GameInterface copy = new GameObject("GameInterface").AddComponent<GameInterface>();
+        Run("wait 0.1");
+        Assert.False(copy);
+        Assert.Same(first, GameInterface.Instance);
         Run("key Escape");
         Assert.True(Printed("SDK> QuitGame()"));
         Assert.True(Application.hasQuit);
