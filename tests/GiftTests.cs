@@ -3,7 +3,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-// Issue 5: gift offers and purchase.
+// Gift offers and purchase.
 public class GiftTests : GameTest
 {
     const string Gift = "CarUIPanel/UIGiftPanel/Bg/";

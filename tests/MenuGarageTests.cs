@@ -2,7 +2,7 @@ using Example;
 using UnityEngine;
 using Xunit;
 
-// Issue 6: the main menu and the garage, with the tutorial steps they drive.
+// The main menu and the garage, with the tutorial steps they drive.
 public class MenuGarageTests : GameTest
 {
     const string Main = "MainCanvas/MainPanel/", Garage = "MainCanvas/CheKu/", Car = "MainCanvas/CheKu/CarInfo/";

@@ -3,7 +3,7 @@ using Example;
 using UnityEngine;
 using Xunit;
 
-// Issue 4: the profile, its save and the data tables.
+// The profile, its save and the data tables.
 public class ProfileTests : GameTest
 {
     [Fact]

@@ -2,7 +2,7 @@ using System.Collections;
 using UnityEngine;
 using Xunit;
 
-// Issue 3: the start, the UI framework's panels and the SDK bridge.
+// The start, the UI framework's panels and the SDK bridge.
 public class StartTests : GameTest
 {
     [Fact]
