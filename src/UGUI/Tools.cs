@@ -8,57 +8,56 @@ namespace UGUI
 
     public static class Tools
     {
-        private const string UI_LAYER_ANAME = "UI";
+        private const string UI_LAYER_NAME = "UI";
         private static List<Shadow> sTempGetShadowList = new List<Shadow>();
 
         public static GameObject CreateNewCanvas_Camera()
         {
-            GameObject obj2 = new GameObject("UIRoot");
-            obj2.layer = LayerMask.NameToLayer(UI_LAYER_ANAME);
-            Canvas canvas = obj2.AddComponent<Canvas>();
+            GameObject uiRoot = new GameObject("UIRoot");
+            uiRoot.layer = LayerMask.NameToLayer(UI_LAYER_NAME);
+            Canvas canvas = uiRoot.AddComponent<Canvas>();
             canvas.renderMode = RenderMode.ScreenSpaceCamera;
             canvas.pixelPerfect = true;
-            obj2.AddComponent<CanvasScaler>();
-            obj2.AddComponent<GraphicRaycaster>();
-            return obj2;
+            uiRoot.AddComponent<CanvasScaler>();
+            uiRoot.AddComponent<GraphicRaycaster>();
+            return uiRoot;
         }
 
         public static GameObject CreateNewCamera_Camera()
         {
-            GameObject obj2 = new GameObject("UICamera");
-            obj2.layer = LayerMask.NameToLayer(UI_LAYER_ANAME);
-            Camera camera = obj2.AddComponent<Camera>();
+            GameObject uiCamera = new GameObject("UICamera");
+            uiCamera.layer = LayerMask.NameToLayer(UI_LAYER_NAME);
+            Camera camera = uiCamera.AddComponent<Camera>();
             camera.clearFlags = CameraClearFlags.Depth;
             camera.depth = 100f;
             camera.orthographic = true;
             camera.orthographicSize = 10f;
-            int num = 1 << obj2.layer;
-            camera.cullingMask = num;
-            return obj2;
+            camera.cullingMask = 1 << uiCamera.layer;
+            return uiCamera;
         }
 
         public static GameObject CreateEventSystem()
         {
-            EventSystem objectOfType = UnityEngine.Object.FindObjectOfType<EventSystem>();
-            if (objectOfType == null)
+            EventSystem eventSystem = UnityEngine.Object.FindObjectOfType<EventSystem>();
+            if (eventSystem == null)
             {
-                GameObject obj3 = new GameObject("EventSystem");
-                objectOfType = obj3.AddComponent<EventSystem>();
-                obj3.AddComponent<StandaloneInputModule>();
-                obj3.AddComponent<TouchInputModule>();
-                return obj3;
+                GameObject eventSystemObject = new GameObject("EventSystem");
+                eventSystem = eventSystemObject.AddComponent<EventSystem>();
+                eventSystemObject.AddComponent<StandaloneInputModule>();
+                eventSystemObject.AddComponent<TouchInputModule>();
+                return eventSystemObject;
             }
             return null;
         }
 
         public static bool GetActive(Behaviour mb)
         {
-            return (bool) (mb && mb.enabled && mb.gameObject.activeInHierarchy);
+            return mb && mb.enabled && mb.gameObject.activeInHierarchy;
         }
 
         public static bool GetActive(GameObject go)
         {
-            return (bool) (go && go.activeInHierarchy);
+            return go && go.activeInHierarchy;
         }
 
         public static void SetActiveSelf(GameObject go, bool state)
@@ -76,19 +75,16 @@ namespace UGUI
             SetActiveSelf(t.gameObject, true);
             if (compatibilityMode)
             {
-                int index = 0;
-                for (int num2 = t.childCount; index < num2; index++)
+                for (int index = 0, count = t.childCount; index < count; index++)
                 {
                     if (t.GetChild(index).gameObject.activeSelf)
                     {
                         return;
                     }
                 }
-                int num3 = 0;
-                for (int num4 = t.childCount; num3 < num4; num3++)
+                for (int index = 0, count = t.childCount; index < count; index++)
                 {
-                    Transform child = t.GetChild(num3);
-                    Activate(child, true);
+                    Activate(t.GetChild(index), true);
                 }
             }
         }
@@ -151,26 +147,26 @@ namespace UGUI
                 return false;
             }
             Vector3 localPosition = target.localPosition;
-            Vector2 vector2 = other.rect.min - target.rect.min;
-            Vector2 vector3 = other.rect.max - target.rect.max;
-            localPosition.x = Mathf.Clamp(target.localPosition.x, vector2.x, vector3.x);
-            localPosition.y = Mathf.Clamp(target.localPosition.y, vector2.y, vector3.y);
-            Vector2 vector4 = new Vector2(localPosition.x - target.localPosition.x, localPosition.y - target.localPosition.y);
-            if (vector4.sqrMagnitude > 0f)
+            Vector2 minOffset = other.rect.min - target.rect.min;
+            Vector2 maxOffset = other.rect.max - target.rect.max;
+            localPosition.x = Mathf.Clamp(target.localPosition.x, minOffset.x, maxOffset.x);
+            localPosition.y = Mathf.Clamp(target.localPosition.y, minOffset.y, maxOffset.y);
+            Vector2 move = new Vector2(localPosition.x - target.localPosition.x, localPosition.y - target.localPosition.y);
+            if (move.sqrMagnitude > 0f)
             {
                 if (immediate)
                 {
                     target.localPosition = localPosition;
-                    SpringPosition component = target.GetComponent<SpringPosition>();
-                    if (component != null)
+                    SpringPosition running = target.GetComponent<SpringPosition>();
+                    if (running != null)
                     {
-                        component.enabled = false;
+                        running.enabled = false;
                     }
                     return true;
                 }
-                SpringPosition position2 = SpringPosition.Begin(target.gameObject, localPosition, 13f);
-                position2.ignoreTimeScale = true;
-                position2.worldSpace = false;
+                SpringPosition spring = SpringPosition.Begin(target.gameObject, localPosition, 13f);
+                spring.ignoreTimeScale = true;
+                spring.worldSpace = false;
                 return true;
             }
             return false;
@@ -188,8 +184,7 @@ namespace UGUI
                 {
                     if (obj is GameObject)
                     {
-                        GameObject gameObject = obj as GameObject;
-                        gameObject.transform.SetParent(null, true);
+                        (obj as GameObject).transform.SetParent(null, true);
                     }
                     UnityEngine.Object.Destroy(obj);
                 }
@@ -217,7 +212,7 @@ namespace UGUI
 
         public static Vector2 GetScreenSize()
         {
-            return new Vector2((float) Screen.width, (float) Screen.height);
+            return new Vector2(Screen.width, Screen.height);
         }
 
         public static void SetDirty(UnityEngine.Object obj)
@@ -230,13 +225,13 @@ namespace UGUI
             {
                 return "<null>";
             }
-            string str = obj.GetType().ToString();
-            int num = str.LastIndexOf('/');
-            if (num > 0)
+            string typeName = obj.GetType().ToString();
+            int slash = typeName.LastIndexOf('/');
+            if (slash > 0)
             {
-                str = str.Substring(num + 1);
+                typeName = typeName.Substring(slash + 1);
             }
-            return (string.IsNullOrEmpty(method) ? str : (str + "/" + method));
+            return (string.IsNullOrEmpty(method) ? typeName : (typeName + "/" + method));
         }
 
         public static T AddMissingComponent<T>(this GameObject go) where T: Component
@@ -255,12 +250,12 @@ namespace UGUI
 
         public static Outline GetEffectOutline(GameObject go, bool createIfNull)
         {
-            Outline component = go.GetComponent<Outline>();
-            if ((component == null) && createIfNull)
+            Outline outline = go.GetComponent<Outline>();
+            if ((outline == null) && createIfNull)
             {
-                component = go.AddComponent<Outline>();
+                outline = go.AddComponent<Outline>();
             }
-            return component;
+            return outline;
         }
 
         public static Shadow GetEffectShadow(GameObject go, bool createIfNull)
@@ -288,10 +283,10 @@ namespace UGUI
             float y = 0f;
             if (rectTrans.parent != null)
             {
-                RectTransform component = rectTrans.parent.GetComponent<RectTransform>();
-                if (component != null)
+                RectTransform parentRect = rectTrans.parent.GetComponent<RectTransform>();
+                if (parentRect != null)
                 {
-                    Vector2 size = component.rect.size;
+                    Vector2 size = parentRect.rect.size;
                     x = rectTrans.anchorMin.x * size.x;
                     y = (1f - rectTrans.anchorMax.y) * size.y;
                 }
@@ -306,45 +301,45 @@ namespace UGUI
 
         public static void SetRectTransformPixelWidth(RectTransform rectTrans, float width)
         {
-            float num = 0f;
+            float anchorWidth = 0f;
             if (rectTrans.parent != null)
             {
-                RectTransform component = rectTrans.parent.GetComponent<RectTransform>();
-                if (component != null)
+                RectTransform parentRect = rectTrans.parent.GetComponent<RectTransform>();
+                if (parentRect != null)
                 {
-                    Vector2 size = component.rect.size;
-                    num = size.x * (rectTrans.anchorMin.x - rectTrans.anchorMax.x);
+                    Vector2 size = parentRect.rect.size;
+                    anchorWidth = size.x * (rectTrans.anchorMin.x - rectTrans.anchorMax.x);
                 }
             }
             Vector2 offsetMin = rectTrans.offsetMin;
             Vector2 offsetMax = rectTrans.offsetMax;
-            offsetMax.x = ((num + offsetMin.x) + width);
+            offsetMax.x = ((anchorWidth + offsetMin.x) + width);
             rectTrans.offsetMax = offsetMax;
         }
 
         public static void SetRectTransformPixelHeight(RectTransform rectTrans, float height)
         {
-            float num = 0f;
+            float anchorHeight = 0f;
             if (rectTrans.parent != null)
             {
-                RectTransform component = rectTrans.parent.GetComponent<RectTransform>();
-                if (component != null)
+                RectTransform parentRect = rectTrans.parent.GetComponent<RectTransform>();
+                if (parentRect != null)
                 {
-                    Vector2 size = component.rect.size;
-                    num = size.y * (rectTrans.anchorMax.y - rectTrans.anchorMin.y);
+                    Vector2 size = parentRect.rect.size;
+                    anchorHeight = size.y * (rectTrans.anchorMax.y - rectTrans.anchorMin.y);
                 }
             }
             Vector2 offsetMin = rectTrans.offsetMin;
             Vector2 offsetMax = rectTrans.offsetMax;
-            offsetMin.y = ((num + offsetMax.y) - height);
+            offsetMin.y = ((anchorHeight + offsetMax.y) - height);
             rectTrans.offsetMin = offsetMin;
         }
 
         public static Rect GetRectTransformPixelRect(RectTransform rectTrans)
         {
-            Vector2 rectTransformPixelPos = GetRectTransformPixelPos(rectTrans);
-            Vector2 rectTransformPixelSize = GetRectTransformPixelSize(rectTrans);
-            return new Rect(rectTransformPixelPos.x, rectTransformPixelPos.y, rectTransformPixelSize.x, rectTransformPixelSize.y);
+            Vector2 pos = GetRectTransformPixelPos(rectTrans);
+            Vector2 size = GetRectTransformPixelSize(rectTrans);
+            return new Rect(pos.x, pos.y, size.x, size.y);
         }
 
         public static Vector2 GetPivotToInterOffset_Simple(RectTransform rectTrans, Vector2 inputInterOffset)
@@ -354,10 +349,10 @@ namespace UGUI
                 return Vector2.zero;
             }
             Rect rect = rectTrans.rect;
-            Vector2 zero = Vector2.zero;
-            zero.x = rect.x + (rect.width * inputInterOffset.x);
-            zero.y = rect.y + (rect.height * inputInterOffset.y);
-            return zero;
+            Vector2 offset = Vector2.zero;
+            offset.x = rect.x + (rect.width * inputInterOffset.x);
+            offset.y = rect.y + (rect.height * inputInterOffset.y);
+            return offset;
         }
 
         public static Vector2 GetWorldInterPosition(RectTransform trans, Vector2 inputInterOffset)
@@ -366,19 +361,17 @@ namespace UGUI
             {
                 return Vector2.zero;
             }
-            Vector2 pivotToInterOffset_Simple = GetPivotToInterOffset_Simple(trans, inputInterOffset);
-            return (Vector2) trans.TransformPoint(pivotToInterOffset_Simple);
+            return trans.TransformPoint(GetPivotToInterOffset_Simple(trans, inputInterOffset));
         }
 
         public static void SetWorldInterPosition(RectTransform trans, Vector2 inputInterOffset, Vector2 worldPos)
         {
             if (trans != null)
             {
-                Vector2 vector = GetPivotToInterOffset_Simple(trans, inputInterOffset);
-                vector = (Vector2) trans.TransformVector(vector);
+                Vector2 offset = trans.TransformVector(GetPivotToInterOffset_Simple(trans, inputInterOffset));
                 Vector3 position = trans.position;
-                position.x = worldPos.x - vector.x;
-                position.y = worldPos.y - vector.y;
+                position.x = worldPos.x - offset.x;
+                position.y = worldPos.y - offset.y;
                 trans.position = position;
             }
         }
@@ -494,13 +487,13 @@ namespace UGUI
             SetWorldInterPosition(trans, RTInterPos.RightBottom, worldPos);
         }
 
-        public static Vector2 GetWorladSize(RectTransform rectTrans)
+        public static Vector2 GetWorldSize(RectTransform rectTrans)
         {
             if (rectTrans == null)
             {
                 return Vector2.zero;
             }
-            return (Vector2) rectTrans.TransformVector(rectTrans.rect.size);
+            return rectTrans.TransformVector(rectTrans.rect.size);
         }
     }
 }
