@@ -31,24 +31,24 @@ public class UIManager : SystemBase
 	{
 		base.OnSystemInit();
 		ResGameObject resGameObject = ObjectLoader.LoadGameObject("DouLongCar/CarUIPanel", true);
-		GameObject gameObject = UnityEngine.Object.Instantiate(resGameObject.pPrefab);
-		gameObject.name = "CarUIPanel";
-		gameObject.transform.localPosition = Vector3.zero;
-		gameObject.transform.localRotation = Quaternion.identity;
-		gameObject.transform.localScale = Vector3.one;
+		GameObject uiRoot = UnityEngine.Object.Instantiate(resGameObject.pPrefab);
+		uiRoot.name = "CarUIPanel";
+		uiRoot.transform.localPosition = Vector3.zero;
+		uiRoot.transform.localRotation = Quaternion.identity;
+		uiRoot.transform.localScale = Vector3.one;
 		resGameObject.Destroy();
-		CreateUIPanel(gameObject, "DouLongCar/UISetPanel", "UISetPanel");
-		CreateUIPanel(gameObject, "DouLongCar/UIComplaintsPanel", "UIComplaintsPanel");
-		CreateUIPanel(gameObject, "DouLongCar/UIPausePanel", "UIPausePanel");
-		CreateUIPanel(gameObject, "DouLongCar/UIAboutPanel", "UIAboutPanel");
-		CreateUIPanel(gameObject, "DouLongCar/UIShopPanel", "UIShopPanel");
-		CreateUIPanel(gameObject, "DouLongCar/PaiMingPanel", "PaiMingPanel");
-		CreateUIPanel(gameObject, "DouLongCar/UIGiftPanel", "UIGiftPanel");
-		CreateUIPanel(gameObject, "DouLongCar/UILoadingPanel", "UILoadingPanel");
-		CreateUIPanel(gameObject, "Prefabs/UI/NewUIPanel/XCOfficialPanel/XCOfficialPanel", "XCOfficialPanel");
-		CreateUIPanel(gameObject, "Prefabs/UI/NewUIPanel/UipBlock/UipBlock", "UipBlock");
-		CreateUIPanel(gameObject, "DouLongCar/UITipPanel", "UITipPanel");
-		UnityEngine.Object.DontDestroyOnLoad(gameObject);
+		CreateUIPanel(uiRoot, "DouLongCar/UISetPanel", "UISetPanel");
+		CreateUIPanel(uiRoot, "DouLongCar/UIComplaintsPanel", "UIComplaintsPanel");
+		CreateUIPanel(uiRoot, "DouLongCar/UIPausePanel", "UIPausePanel");
+		CreateUIPanel(uiRoot, "DouLongCar/UIAboutPanel", "UIAboutPanel");
+		CreateUIPanel(uiRoot, "DouLongCar/UIShopPanel", "UIShopPanel");
+		CreateUIPanel(uiRoot, "DouLongCar/PaiMingPanel", "PaiMingPanel");
+		CreateUIPanel(uiRoot, "DouLongCar/UIGiftPanel", "UIGiftPanel");
+		CreateUIPanel(uiRoot, "DouLongCar/UILoadingPanel", "UILoadingPanel");
+		CreateUIPanel(uiRoot, "Prefabs/UI/NewUIPanel/XCOfficialPanel/XCOfficialPanel", "XCOfficialPanel");
+		CreateUIPanel(uiRoot, "Prefabs/UI/NewUIPanel/UipBlock/UipBlock", "UipBlock");
+		CreateUIPanel(uiRoot, "DouLongCar/UITipPanel", "UITipPanel");
+		UnityEngine.Object.DontDestroyOnLoad(uiRoot);
 	}
 
 	protected override void OnSystemDestroy()
@@ -74,58 +74,58 @@ public class UIManager : SystemBase
 			Debug.LogError("22");
 			return;
 		}
-		GameObject gameObject = UnityEngine.Object.Instantiate(resGameObject.pPrefab);
+		GameObject panel = UnityEngine.Object.Instantiate(resGameObject.pPrefab);
 		resGameObject.Destroy();
-		if (null == gameObject)
+		if (null == panel)
 		{
 			return;
 		}
-		gameObject.name = uiName;
-		gameObject.transform.SetParent(goParent.transform, false);
-		gameObject.transform.localPosition = Vector3.zero;
-		gameObject.transform.localRotation = Quaternion.identity;
-		gameObject.transform.localScale = Vector3.one;
+		panel.name = uiName;
+		panel.transform.SetParent(goParent.transform, false);
+		panel.transform.localPosition = Vector3.zero;
+		panel.transform.localRotation = Quaternion.identity;
+		panel.transform.localScale = Vector3.one;
 	}
 
 	public T CreateUIManagerPanel<T>(string namePanel) where T : CarUIBase
 	{
-		GameObject gameObject = GameObject.Find("CarUIPanel");
-		T component = gameObject.transform.Find(namePanel).GetComponent<T>();
-		component.pPageName = typeof(T).ToString();
-		component.Create();
-		return component;
+		GameObject uiRoot = GameObject.Find("CarUIPanel");
+		T panel = uiRoot.transform.Find(namePanel).GetComponent<T>();
+		panel.pPageName = typeof(T).ToString();
+		panel.Create();
+		return panel;
 	}
 
 	public T GetUIManagerPanel<T>(string namePanel) where T : CarUIBase
 	{
-		GameObject gameObject = GameObject.Find("CarUIPanel");
-		T component = gameObject.transform.Find(namePanel).GetComponent<T>();
-		component.pPageName = typeof(T).ToString();
-		component.Create();
-		return component;
+		GameObject uiRoot = GameObject.Find("CarUIPanel");
+		T panel = uiRoot.transform.Find(namePanel).GetComponent<T>();
+		panel.pPageName = typeof(T).ToString();
+		panel.Create();
+		return panel;
 	}
 
 	public void ShowTip(TipPanel.VoidDelegate Confirm = null, TipPanel.VoidDelegate Cancel = null, TipType tipType = TipType.ConfirmCancle, string TipString = "Tip")
 	{
-		TipPanel uIManagerPanel = GetUIManagerPanel<TipPanel>("UITipPanel");
-		uIManagerPanel.Setdata(tipType, TipString);
-		uIManagerPanel.OnTipCancel = Cancel;
-		uIManagerPanel.OnTipConfirm = Confirm;
-		uIManagerPanel.Show();
+		TipPanel tipPanel = GetUIManagerPanel<TipPanel>("UITipPanel");
+		tipPanel.Setdata(tipType, TipString);
+		tipPanel.OnTipCancel = Cancel;
+		tipPanel.OnTipConfirm = Confirm;
+		tipPanel.Show();
 	}
 
 	public void GiftClickSingle(int index, Action<bool> _sAction = null)
 	{
-		OpenLibao uIManagerPanel = GetUIManagerPanel<OpenLibao>("UIGiftPanel");
-		uIManagerPanel.Setdata(index, _sAction);
-		uIManagerPanel.Show();
+		OpenLibao giftPanel = GetUIManagerPanel<OpenLibao>("UIGiftPanel");
+		giftPanel.Setdata(index, _sAction);
+		giftPanel.Show();
 	}
 
 	public void GiftClick(int index)
 	{
-		OpenLibao uIManagerPanel = GetUIManagerPanel<OpenLibao>("UIGiftPanel");
-		uIManagerPanel.Setdata(index, null);
-		uIManagerPanel.Show();
+		OpenLibao giftPanel = GetUIManagerPanel<OpenLibao>("UIGiftPanel");
+		giftPanel.Setdata(index, null);
+		giftPanel.Show();
 	}
 
 	public void GiftClickList(List<int> index, Action<bool> _sAction = null, int _ingame = 0)
@@ -133,14 +133,11 @@ public class UIManager : SystemBase
 		List<int> list = PackageFilter(index, 0, _ingame);
 		if (list.Count > 0)
 		{
-			if (list.Count > 0)
+			OpenLibao giftPanel = GetUIManagerPanel<OpenLibao>("UIGiftPanel");
+			if (null != giftPanel)
 			{
-				OpenLibao uIManagerPanel = GetUIManagerPanel<OpenLibao>("UIGiftPanel");
-				if (null != uIManagerPanel)
-				{
-					uIManagerPanel.Setdata(list, _sAction);
-					uIManagerPanel.Show();
-				}
+				giftPanel.Setdata(list, _sAction);
+				giftPanel.Show();
 			}
 		}
 		else if (_sAction != null)
