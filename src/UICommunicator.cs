@@ -41,11 +41,11 @@ public class UICommunicator : MonoBehaviour
 		if (instance == null)
 		{
 			instance = this;
-			UnityEngine.Object.DontDestroyOnLoad(base.gameObject);
+			UnityEngine.Object.DontDestroyOnLoad(gameObject);
 		}
 		else
 		{
-			UnityEngine.Object.Destroy(base.gameObject);
+			UnityEngine.Object.Destroy(gameObject);
 		}
 	}
 
@@ -64,13 +64,13 @@ public class UICommunicator : MonoBehaviour
 
 	public void ActionPackageSendCoods(string str)
 	{
-		string[] array = str.Split(':');
-		Dictionary<int, int> dictionary = new Dictionary<int, int>();
-		dictionary.Add(int.Parse(array[0]), int.Parse(array[1]));
-		PlayerScript instance = PlayerScript.GetInstance();
-		foreach (KeyValuePair<int, int> item in dictionary)
+		string[] parts = str.Split(':');
+		Dictionary<int, int> goods = new Dictionary<int, int>();
+		goods.Add(int.Parse(parts[0]), int.Parse(parts[1]));
+		PlayerScript playerScript = PlayerScript.GetInstance();
+		foreach (KeyValuePair<int, int> item in goods)
 		{
-			instance.AddItem(item.Key, item.Value);
+			playerScript.AddItem(item.Key, item.Value);
 		}
 	}
 
@@ -90,13 +90,12 @@ public class UICommunicator : MonoBehaviour
 
 	private bool isGiftUseful(string str)
 	{
-		string[] array = str.Split(':');
-		if (array == null || array.Length != 2 || !isNumeric(array[0]) || !isNumeric(array[1]))
+		string[] parts = str.Split(':');
+		if (parts == null || parts.Length != 2 || !isNumeric(parts[0]) || !isNumeric(parts[1]))
 		{
 			return false;
 		}
-		bool result = true;
-		switch (int.Parse(array[0]))
+		switch (int.Parse(parts[0]))
 		{
 		case 1:
 		case 2:
@@ -109,10 +108,9 @@ public class UICommunicator : MonoBehaviour
 		case 1004:
 		case 1005:
 		case 1006:
-			return result;
+			return true;
 		default:
-			result = false;
-			return result;
+			return false;
 		}
 	}
 
@@ -132,52 +130,52 @@ public class UICommunicator : MonoBehaviour
 
 	public void OpenWebSite(string temp)
 	{
-		XCOfficialPanel uIManagerPanel = UIManager.Instance.GetUIManagerPanel<XCOfficialPanel>("XCOfficialPanel");
-		if (uIManagerPanel != null)
+		XCOfficialPanel officialPanel = UIManager.Instance.GetUIManagerPanel<XCOfficialPanel>("XCOfficialPanel");
+		if (officialPanel != null)
 		{
-			uIManagerPanel.OpenWebSite();
+			officialPanel.OpenWebSite();
 		}
 	}
 
 	public void PhoneBaseInformation(string str)
 	{
-		string[] array = str.Split(',');
-		if (array.Length == 7)
+		string[] parts = str.Split(',');
+		if (parts.Length == 7)
 		{
-			Phone_IMEI = array[0];
-			Phone_IMSI = array[1];
-			Phone_MAC = array[2];
-			Phone_versionCode = array[3];
-			Phone_channelid = array[4];
-			Phone_model = array[5];
-			Phone_system = array[6];
+			Phone_IMEI = parts[0];
+			Phone_IMSI = parts[1];
+			Phone_MAC = parts[2];
+			Phone_versionCode = parts[3];
+			Phone_channelid = parts[4];
+			Phone_model = parts[5];
+			Phone_system = parts[6];
 		}
 	}
 
-	public void LINKURL(string temp)
+	public void LINKURL(string url)
 	{
-		XCOfficialPanel uIManagerPanel = UIManager.Instance.GetUIManagerPanel<XCOfficialPanel>("XCOfficialPanel");
-		if (uIManagerPanel != null)
+		XCOfficialPanel officialPanel = UIManager.Instance.GetUIManagerPanel<XCOfficialPanel>("XCOfficialPanel");
+		if (officialPanel != null)
 		{
-			uIManagerPanel.TEST_URL = temp;
+			officialPanel.TEST_URL = url;
 		}
 	}
 
-	public void CODEURL(string temp)
+	public void CODEURL(string url)
 	{
-		XCOfficialPanel uIManagerPanel = UIManager.Instance.GetUIManagerPanel<XCOfficialPanel>("XCOfficialPanel");
-		if (uIManagerPanel != null)
+		XCOfficialPanel officialPanel = UIManager.Instance.GetUIManagerPanel<XCOfficialPanel>("XCOfficialPanel");
+		if (officialPanel != null)
 		{
-			uIManagerPanel.CODE_URL = temp;
+			officialPanel.CODE_URL = url;
 		}
 	}
 
-	public void CHECKURL(string temp)
+	public void CHECKURL(string url)
 	{
-		XCOfficialPanel uIManagerPanel = UIManager.Instance.GetUIManagerPanel<XCOfficialPanel>("XCOfficialPanel");
-		if (uIManagerPanel != null)
+		XCOfficialPanel officialPanel = UIManager.Instance.GetUIManagerPanel<XCOfficialPanel>("XCOfficialPanel");
+		if (officialPanel != null)
 		{
-			uIManagerPanel.CHECK_URL = temp;
+			officialPanel.CHECK_URL = url;
 		}
 	}
 
