@@ -16,7 +16,7 @@ public class SetCheckpoint : MonoBehaviour
     PlayerScript playerScript;
 
     int num = 0;
-    int indes;
+    int index;
     #region UGUI  
     void Awake()
     {
@@ -120,39 +120,35 @@ public class SetCheckpoint : MonoBehaviour
             {
                 if (!PlayerScript.instance.role[5])
                 {
-                    UIManager.Instance.GiftClickSingle(6, ( System.Action<bool> )(( bool flag ) =>
+                    UIManager.Instance.GiftClickSingle(6, (bool flag) =>
                    {
                        transform.parent.gameObject.SetActive(true);
                        MoveGuanKa();
-                       return;
-                   }));
+                   });
                 }
                 else if (!PlayerScript.instance.role[4])
                 {
-                    UIManager.Instance.GiftClickSingle(5,( System.Action<bool> )(( bool flag ) =>
+                    UIManager.Instance.GiftClickSingle(5,(bool flag) =>
                    {
                        transform.parent.gameObject.SetActive(true);
                        MoveGuanKa();
-                       return;
-                   }));
+                   });
                 }
                 else if(!PlayerScript.instance.role[3])
                 {
-                    UIManager.Instance.GiftClickSingle(4,( System.Action<bool> )(( bool flag ) =>
+                    UIManager.Instance.GiftClickSingle(4,(bool flag) =>
                    {
                        transform.parent.gameObject.SetActive(true);
                        MoveGuanKa();
-                       return;
-                   }));
+                   });
                 }
                 else if(!PlayerScript.instance.role[2])
                 {
-                    UIManager.Instance.GiftClickSingle(3,( System.Action<bool> )(( bool flag ) =>
+                    UIManager.Instance.GiftClickSingle(3,(bool flag) =>
                    {
                        transform.parent.gameObject.SetActive(true);
                        MoveGuanKa();
-                       return;
-                   }));
+                   });
                 }
                 else
                 {
@@ -183,13 +179,13 @@ public class SetCheckpoint : MonoBehaviour
 
     public void MoveGuanKa()
     {
-        // This stores the first index from 1 with a false entry. If none is false, indes is
+        // This stores the first index from 1 with a false entry. If none is false, index is
         // unchanged.
         for (int i = 1; i < playerScript.guanKaIsSuo.Length; i++)
         {
             if (!playerScript.guanKaIsSuo[i])
             {
-                indes = i;
+                index = i;
                 break;
             }
         }
@@ -258,12 +254,12 @@ public class SetCheckpoint : MonoBehaviour
 
         if(SingletonNoMono<SystemCaller>.Instance.DropClickInGame_Function() == 1)
         {
-            UIManager.Instance.GiftClickSingle(9, ( System.Action<bool> )(( bool Dflag ) =>
+            UIManager.Instance.GiftClickSingle(9, (bool Dflag) =>
            {
                UILoadingPanel uilp = UIManager.Instance.GetUIManagerPanel<UILoadingPanel>("UILoadingPanel");
                uilp.SetScene(map);
                uilp.Show();
-           }));
+           });
         }
         else
         {
