@@ -92,9 +92,9 @@ public class PaiMingPanel : CarUIBase
         {
             AgameBtn.SetActive(true);
         }
-        for (int i = 0; i < GlobalInfo.Instance.PariMingList.Count; i++)
+        for (int i = 0; i < GlobalInfo.Instance.PaiMingList.Count; i++)
         {
-            PaiMingForInfo _info = GlobalInfo.Instance.PariMingList[i];
+            PaiMingForInfo _info = GlobalInfo.Instance.PaiMingList[i];
             PaiMingList[i].setInfo(_info.Name, _info.Minute, _info.Second, _info.MillSec);
             // Matching the player's row only logs; it changes nothing on screen.
             if (_info.Name == PlayerScript.GetInstance().playerName)

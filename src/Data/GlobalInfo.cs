@@ -5,7 +5,7 @@ using System.Collections.Generic;
 /// </summary>
 public class GlobalInfo : SingletonNoMono<GlobalInfo>
 {
-    public List<PaiMingForInfo> PariMingList = new List<PaiMingForInfo>();
+    public List<PaiMingForInfo> PaiMingList = new List<PaiMingForInfo>();
 }
 
 /// <summary>

@@ -67,7 +67,7 @@ public class GameManager : MonoBehaviour
         }
         System.Array.Sort((float[])times.Clone(), order);
 
-        GlobalInfo.Instance.PariMingList.Clear();
+        GlobalInfo.Instance.PaiMingList.Clear();
         foreach (int i in order)
         {
             int millSec = (int)(times[i] * 100);
@@ -76,7 +76,7 @@ public class GameManager : MonoBehaviour
             info.Minute = (millSec / 6000).ToString("00");
             info.Second = (millSec / 100 % 60).ToString("00");
             info.MillSec = (millSec % 100).ToString("00");
-            GlobalInfo.Instance.PariMingList.Add(info);
+            GlobalInfo.Instance.PaiMingList.Add(info);
         }
 
         //跑完即通关：开启下一关
