@@ -52,7 +52,7 @@ public class LoadCarGaiLv : MonoBehaviour {
             return string.Empty;
         }
         int nLength = Array.Length;
-        int nLengthCol = Array[0].Length; ;
+        int nLengthCol = Array[0].Length;
         // Row 0 holds column names; each data id is matched with its leftover newline.
         for (int i = 1; i < nLength; i++)
         {

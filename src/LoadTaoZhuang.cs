@@ -53,7 +53,7 @@ public class LoadTaoZhuang : MonoBehaviour {
             return string.Empty;
         }
         int nLength = Array.Length;
-        int nLengthCol = Array[0].Length; ;
+        int nLengthCol = Array[0].Length;
         // Row 0 holds column names; each data id is matched with its leftover newline.
         for (int i = 1; i < nLength; i++)
         {

@@ -54,7 +54,7 @@ public class LoadTaskInfo : MonoBehaviour {
             return string.Empty;
         }
         int nLength = Array.Length;
-        int nLengthCol = Array[0].Length;;
+        int nLengthCol = Array[0].Length;
         // Row 0 is the header with column names, so data starts at row 1.
         for (int i = 1; i < nLength; i++)
         {
