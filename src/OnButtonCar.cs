@@ -31,13 +31,13 @@ public class OnButtonCar : MonoBehaviour {
 
 	private float moveCarSpeed = 5;
 
-	private int anger = 10;
+	private int angle = 10;
 
     public float moveTime = 10;
     private float modelMoveSpeed = 5;
     private float topMoveSpeed=5;
     private float chuzhanMoveSpeed = 5;
-	private float roatSpeed = 3;
+	private float rotateSpeed = 3;
 	private int isShangBool;
     private int isYouBool;
     private Vector3 shangWeizhi1;
@@ -62,7 +62,7 @@ public class OnButtonCar : MonoBehaviour {
     private int savaCurCar;
 
     private PlayerScript playerScript;
-    private Dian dianSpripe;
+    private Dian dianScript;
     public UpdateDate updateDate;
     public Button saiche;
     //新手引导事件
@@ -75,7 +75,7 @@ public class OnButtonCar : MonoBehaviour {
 		playerScript = PlayerScript.GetInstance ();
         modelsVector0 = models.transform.localPosition;
         roleInit = models.GetComponent<RoleInit>();
-        dianSpripe = dian.GetComponent<Dian>();
+        dianScript = dian.GetComponent<Dian>();
 		cameraStartMove = camera.transform.localPosition;
 		carStartMove = carModel.transform.localPosition;
     }
@@ -119,7 +119,7 @@ public class OnButtonCar : MonoBehaviour {
                 // out. In role mode they turn to 180 and the role spins.
                 if (isCreBool)
                 {
-                    dianSpripe.Init(2);
+                    dianScript.Init(2);
                     diBool = 1;
                     quaternion = Quaternion.Euler(0, 275, 0);
 					isCar = 1;
@@ -127,13 +127,13 @@ public class OnButtonCar : MonoBehaviour {
                 }
                 else
                 {
-                    dianSpripe.Init(1);
+                    dianScript.Init(1);
                     chuzhanBool = 1;
                     quaternion = Quaternion.Euler(0, 180, 0);
 					isCar = 2;
 					isMoveRole = 1;
                 }
-                dianSpripe.Add();
+                dianScript.Add();
                 
             }
             // The close finishes once x drops to 0.5 or below, because the target is 0. Only then
@@ -248,7 +248,7 @@ public class OnButtonCar : MonoBehaviour {
         }
 
 		if (isCar == 1 || isCar == 2) {
-			models.transform.rotation=Quaternion.Slerp(models.transform.rotation,quaternion,roatSpeed * Time.deltaTime); 
+			models.transform.rotation=Quaternion.Slerp(models.transform.rotation,quaternion,rotateSpeed * Time.deltaTime); 
 			// These thresholds sit one degree short of the Slerp targets 275 and 180, which Slerp
 			// only approaches.
 			if (models.transform.localEulerAngles.y >= 274 && isCar == 1) {
@@ -274,9 +274,9 @@ public class OnButtonCar : MonoBehaviour {
 		}
 
 		if (isMoveRole == 1 || isMoveRole == 2) {
-			// This turns anger degrees per frame with no deltaTime, so the spin speed follows the
+			// This turns angle degrees per frame with no deltaTime, so the spin speed follows the
 			// frame rate. It stops when y falls in 23–25 for state 1 or 332–335 for state 2.
-			roleModel.transform.Rotate(Vector3.up,anger,Space.World);
+			roleModel.transform.Rotate(Vector3.up,angle,Space.World);
 			if (roleModel.transform.localEulerAngles.y <= 25) {
 				if (roleModel.transform.localEulerAngles.y >= 23 && isMoveRole==1) {
 					isMoveRole=0;
@@ -305,7 +305,7 @@ public class OnButtonCar : MonoBehaviour {
 		}
         isCreBool = true;
         dian.transform.parent.gameObject.SetActive(true);
-        dianSpripe.Init(2);
+        dianScript.Init(2);
         // dian stays invisible until the panels finish opening, when its alpha is set back to 1.
         dian.GetComponent<CanvasGroup>().alpha = 0.0f;
         jueseYou.SetActive(false);
@@ -380,7 +380,7 @@ public class OnButtonCar : MonoBehaviour {
 		}
         isCreBool = false;
         dian.transform.parent.gameObject.SetActive(true);
-        dianSpripe.Init(1);
+        dianScript.Init(1);
         dian.GetComponent<CanvasGroup>().alpha = 0.0f;
         jueseYou.SetActive(false);
         chuzhan.transform.localPosition = new Vector3(277, -450, 0);
@@ -402,7 +402,7 @@ public class OnButtonCar : MonoBehaviour {
 
 		updateDate.UpdateRole();
 
-		anger = 10;
+		angle = 10;
         updateDate.UpdateImage(2);
         topMoveSpeed = 5;
 
@@ -449,14 +449,14 @@ public class OnButtonCar : MonoBehaviour {
             StartCoroutine(MoveIEnumerator());
             diBool = 2;
             isCar = 2;
-            dianSpripe.ChooseType(1);
+            dianScript.ChooseType(1);
             updateDate.UpdateRole();
             updateDate.UpdateImage(2);
 
 			carGet = carStartMove;
 			isMoveCar = 2;
 
-			anger = 10;
+			angle = 10;
 			isMoveRole = 1;
 
             // saiche is blocked for 1 s so a second press cannot land mid-switch. CloseButtom
@@ -490,13 +490,13 @@ public class OnButtonCar : MonoBehaviour {
             chuzhanBool = 2;
             StartCoroutine(MoveIEnumerator());
             isCar = 1;
-            dianSpripe.ChooseType(2);
+            dianScript.ChooseType(2);
             updateDate.UpdateCar();
             updateDate.UpdateImage(1);
 
 			carGet = carEndMove;
 			isMoveCar = 1;
-			anger = -10;
+			angle = -10;
 			isMoveRole = 2;
             saiche.enabled = false;
             Invoke("CloseButtom", 1);
@@ -520,14 +520,14 @@ public class OnButtonCar : MonoBehaviour {
     {
 
         isCreBool = false;
-        dianSpripe.ChooseType(3);
+        dianScript.ChooseType(3);
         quaternion = Quaternion.Euler(0, 180, 0);
         isCar = 2;
 
         chuzhanVector1 = new Vector3(277, -450,0);
         diBool = 2;
         chuzhanBool = 2;
-        dianSpripe.Init(3);
+        dianScript.Init(3);
 
         modelsVector1 = modelsVector0;
         jueseYou.SetActive(false);
@@ -546,7 +546,7 @@ public class OnButtonCar : MonoBehaviour {
 
 		carGet = carStartMove;
 		isMoveCar = 2;
-		anger = -10;
+		angle = -10;
 		// In car mode the role already rests at 332-335, so it does not spin again.
 		isMoveRole = roleModel.transform.localEulerAngles.y >= 332 && roleModel.transform.localEulerAngles.y <= 335 ? 0 : 2;
 
@@ -593,7 +593,7 @@ public class OnButtonCar : MonoBehaviour {
         if (!isCreBool) 
         {
             roleInit.RoleChoose(2);
-            dianSpripe.ChooseType(1);
+            dianScript.ChooseType(1);
             updateDate.UpdateRole();
         }
 
@@ -601,7 +601,7 @@ public class OnButtonCar : MonoBehaviour {
         else
         {
             roleInit.CarChoose(2);
-            dianSpripe.ChooseType(2);
+            dianScript.ChooseType(2);
             updateDate.UpdateCar();
         }
 
@@ -620,7 +620,7 @@ public class OnButtonCar : MonoBehaviour {
         if (!isCreBool)
         {
             roleInit.RoleChoose(1);
-            dianSpripe.ChooseType(1);
+            dianScript.ChooseType(1);
             updateDate.UpdateRole();
         }
 
@@ -628,7 +628,7 @@ public class OnButtonCar : MonoBehaviour {
         else
         {
             roleInit.CarChoose(1);
-            dianSpripe.ChooseType(2);
+            dianScript.ChooseType(2);
             updateDate.UpdateCar();
         }
 

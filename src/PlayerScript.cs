@@ -273,7 +273,7 @@ public class PlayerScript : MonoBehaviour
             // A new save has no name yet, so one is drawn from the name table.
             if (playerName == null)
             {
-                StartCoroutine(rewer());
+                StartCoroutine(SetNameLater());
             }
             // Assumes the save holds at least 6 gift flags and 30 shop flags.
             for (int i = 0; i < 6; i++)
@@ -298,7 +298,7 @@ public class PlayerScript : MonoBehaviour
         }
 
     }
-    IEnumerator rewer()
+    IEnumerator SetNameLater()
     {
         //不延迟会导致加载不出来2017年6月5日14:18:12
         yield return new WaitForSeconds(1);

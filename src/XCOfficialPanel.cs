@@ -106,11 +106,11 @@ public class XCOfficialPanel : CarUIBase
     protected override void OnHide()
     {
         base.OnHide();
-        ResetStatue();
+        ResetStatus();
         StopCoroutine (RefreshCode ());
     }
 
-    private void ResetStatue()
+    private void ResetStatus()
     {
         mIsRefreshing = false;
         mIsToCheck = false;
