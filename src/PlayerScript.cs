@@ -276,11 +276,11 @@ public class PlayerScript : MonoBehaviour
                 StartCoroutine(SetNameLater());
             }
             // Assumes the save holds at least 6 gift flags and 30 shop flags.
-            for (int i = 0; i < 6; i++)
+            for (int i = 0; i < libao_xz_key.Length; i++)
             {
                 libao_xz_key[i] = date.gameData.Libao_xz_key[i];
             }
-            for (int i = 0; i < 30; i++)
+            for (int i = 0; i < shopForKey.Length; i++)
             {
                 shopForKey[i] = date.gameData.shopForKey[i];
             }
@@ -661,15 +661,15 @@ public class PlayerScript : MonoBehaviour
                     }
                     // The base comes from the player's current car, not the AI car, so AI speed
                     // follows the player's car.
-                    float temp = 0; for (int j1 = 0; j1 < carDate.Length; j1++)
+                    float baseSpeed = 0; for (int j1 = 0; j1 < carDate.Length; j1++)
                     {
                         if (int.Parse(carDate[j1].id) == curCar)
                         {
-                            temp = carDate[j1].startSpeed;
+                            baseSpeed = carDate[j1].startSpeed;
                             break;
                         }
                     }
-                    float temp2 = 0;
+                    float levelOneSpeed = 0;
                     for (int j1 = 0; j1 < carLvDate.Length; j1++)
                     {
                         //取得1级的加成
@@ -677,14 +677,14 @@ public class PlayerScript : MonoBehaviour
                         {
                             if (carLvDate[j1].lv == 1)
                             {
-                                temp2 = carLvDate[j1].addSuDu;
+                                levelOneSpeed = carLvDate[j1].addSuDu;
                                 break;
                             }
                         }
                     }
                     // Example: base 10, level-1 bonus 2, rate 0.9 gives speed 10.8. The time field
                     // is left unset for AI slots.
-                    gameCarDate[i - 10].speed = (temp + temp2) * rate;
+                    gameCarDate[i - 10].speed = (baseSpeed + levelOneSpeed) * rate;
                     Debug.Log(gameCarDate[i - 10].speed+"    id:"+carId+"    比例："+rate);
                     break;
                 }
@@ -730,23 +730,19 @@ public class PlayerScript : MonoBehaviour
     //获得昵称
     public string GetRoleName()
     {
-        string temp = null;
-        string temp1 = null;
+        string name = null;
         // Each part comes from an independent random row, so the three parts of the name are mixed
         // across rows.
-        int i = UnityEngine.Random.Range(0, 215);
-        temp1 = roleName[i][0];
-        temp += temp1.Trim();
+        int i = UnityEngine.Random.Range(0, roleName.Length);
+        name += roleName[i][0].Trim();
 
-        i = UnityEngine.Random.Range(0, 215);
-        temp1 = roleName[i][1];
-        temp += temp1.Trim();
+        i = UnityEngine.Random.Range(0, roleName.Length);
+        name += roleName[i][1].Trim();
 
-        i = UnityEngine.Random.Range(0, 215);
-        temp1 = roleName[i][2];
-        temp += temp1.Trim();
+        i = UnityEngine.Random.Range(0, roleName.Length);
+        name += roleName[i][2].Trim();
 
-        return temp;
+        return name;
     }
     //获得当前关卡轮数
     public int GetCircle(int id)
