@@ -60,8 +60,7 @@ public class GameCommand
         int dotIndex = fileName.LastIndexOf('.');
         if (dotIndex < 0)
             return fileName;
-    	string filePathWithoutExtention = fileName.Substring(0, dotIndex);
-        return filePathWithoutExtention;
+        return fileName.Substring(0, dotIndex);
     }
 
     //密码本子

@@ -53,11 +53,11 @@ public class Startpanel : CarUIBase
         foreach (var giftData in ConfigDataT<GiftData>.dataMap)
         {
             // Each clone is named GiftChild plus its config key and shows that key as its label.
-            var temp = AddElement<Startpanel.GiftBtnClass>(GiftBtnOb, string.Format("GiftChild{0}", giftData.Key));
-            temp.Init(giftData.Key);
+            var giftBtn = AddElement<GiftBtnClass>(GiftBtnOb, string.Format("GiftChild{0}", giftData.Key));
+            giftBtn.Init(giftData.Key);
             // A click passes the clone's config key to UIManager.GiftClick.
-            temp.OnGoodBuySuccess = UIManager.Instance.GiftClick;
-            temp.Show();
+            giftBtn.OnGoodBuySuccess = UIManager.Instance.GiftClick;
+            giftBtn.Show();
         }
 
 

@@ -117,18 +117,17 @@ public class XCOfficialPanel : CarUIBase
         mCount = 0;
     }
 
-    IEnumerator RefreshCode(string tempAddress = "")
+    IEnumerator RefreshCode(string address = "")
     {
-        string address = tempAddress;
         WWW www = new WWW(address);
         yield return www;
         if (www.error == null)
         {
             if (www.isDone && address != string.Empty)
             {
-                Texture2D tempTexture = www.texture;
-                Sprite tempSprite = Sprite.Create(tempTexture, new Rect(0f,0f,tempTexture.width,tempTexture.height), Vector2.zero);
-                mCodeImg.SetSprit(tempSprite);
+                Texture2D texture = www.texture;
+                Sprite sprite = Sprite.Create(texture, new Rect(0f,0f,texture.width,texture.height), Vector2.zero);
+                mCodeImg.SetSprit(sprite);
                 mBtnRefresh.Hide();
             }
         }
